@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class CarMove : MonoBehaviour
+{
+	
+	//Move player
+	CharacterController controller;
+	
+	void Awake()
+	{
+		//Get Components
+		controller = GetComponent<CharacterController>();
+	}
+
+	void Update () 
+	{
+				
+		//Turn car
+		float turn = TouchControlsKit.TCKInput.GetAxis("steeringWheel", "Horizontal") + Input.GetAxis("Horizontal");
+		
+		float d = TouchControlsKit.TCKInput.GetAxis("moveJoystick", "Vertical") + Input.GetAxis("Vertical");
+		// Steering applies only while throttle input is nonzero, so the car cannot spin in place.
+		if (d != 0)
+		{
+		transform.Rotate(0, turn, 0);
+		}
+		
+		//Drive
+		Vector3 forward = transform.forward * d * 5;
+		// Full input moves 5 units per second, independent of frame rate.
+		forward *= Time.deltaTime;
+		controller.Move(forward);
+
+	}
+}

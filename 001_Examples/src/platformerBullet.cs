@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class platformerBullet : MonoBehaviour {
+
+    public AudioClip hitSound;
+	public Transform player;
+    public float speed = 2f;
+    public float dir;
+    public float offIn = 5;
+    public int damage = 40;
+
+    void OnDisable()
+    {
+        CancelInvoke();
+    }
+
+    void OnEnable()
+    {
+        Invoke("turnOff", offIn);
+        transform.localScale = new Vector3(1f * Mathf.Sign(dir), 1f, 1f);
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		transform.Translate(transform.right * dir * speed * Time.deltaTime);
+	}
+
+	void OnTriggerStay2D(Collider2D col){
+        if (col.GetComponent<Collider2D>().tag == "Enemy") {
+            AudioSource.PlayClipAtPoint(hitSound, transform.position);
+            CancelInvoke();
+            print("Hit Enemy");
+            gameObject.SetActive(false);
+        }
+        if (col.GetComponent<Collider2D>().tag == "Crate") {
+            col.SendMessage("Attack", SendMessageOptions.DontRequireReceiver);
+            CancelInvoke();
+            gameObject.SetActive(false);
+        }
+        AudioSource.PlayClipAtPoint(hitSound, transform.position);
+        gameObject.SetActive(false);
+	}
+
+	void turnOff()
+	{
+		gameObject.SetActive(false);
+	}
+}

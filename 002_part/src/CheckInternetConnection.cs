@@ -1,0 +1,25 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CheckInternetConnection : MonoBehaviour
+{
+		public NetworkReachability internetReachability;
+		public int checkInterval = 3;
+
+		public virtual void Start ()
+	{
+	   InvokeRepeating("CheckInternet",0.1f,checkInterval);
+	}
+	
+		public virtual void CheckInternet ()
+	{
+		internetReachability = Application.internetReachability;
+		Debug.Log("Network: "+ internetReachability);
+		if (internetReachability.ToString() == "NotReachable"){
+			PlayerPrefs.SetInt("InternetConnection", 0);
+		}
+		else if (internetReachability.ToString() == "ReachableViaCarrierDataNetwork" || internetReachability.ToString() == "ReachableViaLocalAreaNetwork"){
+			PlayerPrefs.SetInt("InternetConnection", 1);
+		}
+	}
+}

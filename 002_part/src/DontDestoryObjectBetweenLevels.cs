@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DontDestoryObjectBetweenLevels : MonoBehaviour
+{
+		public virtual void Awake ()
+	{
+		DontDestroyOnLoad(this.transform.gameObject);
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+[System.Serializable]
+public class EnemyMover : MonoBehaviour
+{
+	private float Xpos;
+	private float Ypos;
+	private bool max = false;
+		public bool Vert = false;
+		public bool Horz = false;
+		public float maxAmount;
+		public float step;
+
+		public virtual void Start ()
+	{
+		Xpos = this.transform.position.x;
+		Ypos = this.transform.position.y;
+	   
+	}
+	
+		public virtual void FixedUpdate ()
+	{
+	    if (Vert){
+	    if (transform.position.y >= Ypos + maxAmount) max = true;
+		else if (transform.position.y <= Ypos) max = false;
+	    }
+	    
+		if (Horz){
+	    if (transform.position.x >= Xpos + maxAmount) max = true;
+		else if (transform.position.x <= Xpos) max = false;
+	    }
+	    
+		if (Vert){
+	    if(!max){
+		    Vector3 pos = transform.position;
+		    pos.y += step;
+		    transform.position = pos;
+		    }
+		    else{
+		    Vector3 pos = transform.position;
+		    pos.y -= step;
+		    transform.position = pos;
+		    }
+		}	
+		    
+			if (Horz){
+	    if(!max){
+		    Vector3 pos = transform.position;
+		    pos.x += step;
+		    transform.position = pos;
+		    }
+		    else{
+		    Vector3 pos = transform.position;
+		    pos.x -= step;
+		    transform.position = pos;
+		    }
+		}	   
+	   
+	}
+}

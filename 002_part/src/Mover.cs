@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Mover : MonoBehaviour
+{
+		public float speed = 0.1f;
+
+		public virtual void Update ()	
+	{
+	if (Input.touchCount > 0)
+	 {
+	 if(Input.GetTouch(0).phase == TouchPhase.Moved)
+	   		 {
+				 Vector2 touch = Input.GetTouch(0).deltaPosition;
+	    transform.Translate(touch.x * speed * Time.deltaTime, touch.y * speed * Time.deltaTime, 0);
+		    }
+	    }
+	}
+}
