@@ -25,29 +25,29 @@ public class Goal_Trigger : MonoBehaviour {
     public void unlockWorld_1()
     {
         PlayerPrefs.SetInt("CJ_World1Finish", 1);
-        cj_HUD.worldDone = true;
+        Lep_Main_UI.worldDone = true;
     }
 
     public void unlockWorld_2()
     {
         PlayerPrefs.SetInt("CJ_World2Finish", 1);
-        cj_HUD.worldDone = true;
+        Lep_Main_UI.worldDone = true;
     }
 
     public void unlockWorld_3()
     {
         PlayerPrefs.SetInt("CJ_World3Finish", 1);
-        cj_HUD.worldDone = true;
+        Lep_Main_UI.worldDone = true;
     }
     public void unlockWorld_4()
     {
         PlayerPrefs.SetInt("CJ_World4Finish", 1);
-        cj_HUD.worldDone = true;
+        Lep_Main_UI.worldDone = true;
     }
     public void unlockWorld_5()
     {
         PlayerPrefs.SetInt("CJ_World5Finish", 1);
-        cj_HUD.worldDone = true;
+        Lep_Main_UI.worldDone = true;
     }
 
 	void OnTriggerStay2D(Collider2D col)
@@ -65,7 +65,7 @@ public class Goal_Trigger : MonoBehaviour {
             J_Player.ended = true;
 
 
-            cj_HUD.worldDone = true;
+            Lep_Main_UI.worldDone = true;
 		}
 
         //world1
@@ -74,7 +74,7 @@ public class Goal_Trigger : MonoBehaviour {
             PlayerPrefs.SetInt("CJ_World1Finish", 1);
             col.GetComponent<Collider2D>().enabled = false;
 
-            cj_HUD.worldDone = true;
+            Lep_Main_UI.worldDone = true;
             col.GetComponent<Collider2D>().enabled = false;
             win_Panel.IsVisible = true;
         }
@@ -88,7 +88,7 @@ public class Goal_Trigger : MonoBehaviour {
 
             win_Panel.IsVisible = true;
 
-            cj_HUD.worldDone = true;
+            Lep_Main_UI.worldDone = true;
             col.GetComponent<Collider2D>().enabled = false;
         }
 
@@ -99,7 +99,7 @@ public class Goal_Trigger : MonoBehaviour {
             PlayerPrefs.SetInt("CJ_World3Finish", 1);
             col.GetComponent<Collider2D>().enabled = false;
 
-            cj_HUD.worldDone = true;
+            Lep_Main_UI.worldDone = true;
             col.GetComponent<Collider2D>().enabled = false;
         }
 
@@ -109,7 +109,7 @@ public class Goal_Trigger : MonoBehaviour {
             PlayerPrefs.SetInt("CJ_World4Finish", 1);
             col.GetComponent<Collider2D>().enabled = false;
 
-            cj_HUD.worldDone = true;
+            Lep_Main_UI.worldDone = true;
             col.GetComponent<Collider2D>().enabled = false;
         }
 
@@ -119,7 +119,7 @@ public class Goal_Trigger : MonoBehaviour {
             PlayerPrefs.SetInt("CJ_World5Finish", 1);
             col.GetComponent<Collider2D>().enabled = false;
 
-            cj_HUD.worldDone = true;
+            Lep_Main_UI.worldDone = true;
             col.GetComponent<Collider2D>().enabled = false;
         }
     }

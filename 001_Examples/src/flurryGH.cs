@@ -30,13 +30,13 @@ public class flurryGH : MonoBehaviour {
 		}
 		
 		
-		if (cj_Stages.reachedStage >= 103 && cj_Stages.reachedStage <= 123){
+		if (Stage1Manager.reachedStage >= 103 && Stage1Manager.reachedStage <= 123){
 			worldNumber = 1;
 		}
-		if (cj_Stages.reachedStage >= 124 && cj_Stages.reachedStage <= 144){
+		if (Stage1Manager.reachedStage >= 124 && Stage1Manager.reachedStage <= 144){
 			worldNumber = 2;
 		}
-		if (cj_Stages.reachedStage >= 145 && cj_Stages.reachedStage <= 164){
+		if (Stage1Manager.reachedStage >= 145 && Stage1Manager.reachedStage <= 164){
 			worldNumber = 3;
 		}
 		
