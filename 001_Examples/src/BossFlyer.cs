@@ -36,7 +36,7 @@ public class BossFlyer : MonoBehaviour {
 			// cannnotShoot stops both contact damage to the player and bullet damage; crates still
 			// hurt the boss.
 			if(col.GetComponent<Collider2D>().tag == "Player" && !cannnotShoot){
-				col.SendMessage("BeenHit", SendMessageOptions.DontRequireReceiver);
+				col.SendMessage("beenHit", SendMessageOptions.DontRequireReceiver);
 			}
 			
 			if(col.GetComponent<Collider2D>().tag == "Crate"){

@@ -7,15 +7,15 @@ using UnityEngine;
 public class FieldTopFix : MonoBehaviour {
 
 	private void OnTriggerEnter2D (Collider2D col) {
-		FixGameObjectPosition (col, false);
+		FixGameObjectPosition (col, true);
 	}
 
 	private void OnTriggerStay2D (Collider2D col) {
-		FixGameObjectPosition (col, false);
+		FixGameObjectPosition (col, true);
 	}
 
 	private void OnTriggerExit2D (Collider2D col) {
-		FixGameObjectPosition (col, true);
+		FixGameObjectPosition (col, false);
 	}
 
 	private void FixGameObjectPosition (Collider2D col, bool triggerEnabled) {

@@ -293,7 +293,7 @@ public class Lep_Main_UI : MonoBehaviour
 
     public void UnlockWorld_Yes_2()
     {
-        if (stars >= 30 && PlayerPrefs.GetInt("Lep_World_1_Finish") == 1)
+        if (stars >= 30 && PlayerPrefs.GetInt("CJ_World1Finish") == 1)
         {
             PlayerPrefs.SetInt("Lep_StageOver", 1);
             // Change sprites to unlocked and remove block
@@ -306,7 +306,7 @@ public class Lep_Main_UI : MonoBehaviour
             PlayerPrefs.SetInt("stars", stars);
             stars = PlayerPrefs.GetInt("stars");
         }
-        else if (stars >= 30 && PlayerPrefs.GetInt("Lep_World_1_Finish") == 0)
+        else if (stars >= 30 && PlayerPrefs.GetInt("CJ_World1Finish") == 0)
         {
             notBuyWorld.IsVisible = true;
             Invoke("hideNotBuyWorldMessage", 3);
@@ -320,7 +320,7 @@ public class Lep_Main_UI : MonoBehaviour
 
     public void UnlockWorld_Yes_3()
     {
-        if (stars >= 80 && PlayerPrefs.GetInt("Lep_World_2_Finish") == 1)
+        if (stars >= 80 && PlayerPrefs.GetInt("CJ_World2Finish") == 1)
         {
             PlayerPrefs.SetInt("Lep_StageOver", 2);
             // Change sprites to unlocked and remove block
@@ -334,7 +334,7 @@ public class Lep_Main_UI : MonoBehaviour
             PlayerPrefs.SetInt("stars", stars);
             stars = PlayerPrefs.GetInt("stars");
         }
-        else if (stars >= 80 && PlayerPrefs.GetInt("Lep_World_2_Finish") == 0)
+        else if (stars >= 80 && PlayerPrefs.GetInt("CJ_World2Finish") == 0)
         {
             notBuyWorld.IsVisible = true;
             Invoke("hideNotBuyWorldMessage", 3);
@@ -348,7 +348,7 @@ public class Lep_Main_UI : MonoBehaviour
 
     public void UnlockWorld_Yes_4()
     {
-        if (stars >= 300 && PlayerPrefs.GetInt("Lep_World_3_Finish") == 1)
+        if (stars >= 300 && PlayerPrefs.GetInt("CJ_World3Finish") == 1)
         {
             PlayerPrefs.SetInt("Lep_StageOver", 3);
             // Change sprites to unlocked and remove block
@@ -361,7 +361,7 @@ public class Lep_Main_UI : MonoBehaviour
             PlayerPrefs.SetInt("stars", stars);
             stars = PlayerPrefs.GetInt("stars");
         }
-        else if (stars >= 300 && PlayerPrefs.GetInt("Lep_World_3_Finish") == 0)
+        else if (stars >= 300 && PlayerPrefs.GetInt("CJ_World3Finish") == 0)
         {
             notBuyWorld.IsVisible = true;
             Invoke("hideNotBuyWorldMessage", 3);
@@ -375,7 +375,7 @@ public class Lep_Main_UI : MonoBehaviour
 
     public void UnlockWorld_Yes_5()
     {
-        if (stars >= 400 && PlayerPrefs.GetInt("Lep_World_4_Finish") == 1)
+        if (stars >= 400 && PlayerPrefs.GetInt("CJ_World4Finish") == 1)
         {
             PlayerPrefs.SetInt("Lep_StageOver", 4);
             // Change sprites to unlocked and remove block
@@ -388,7 +388,7 @@ public class Lep_Main_UI : MonoBehaviour
             PlayerPrefs.SetInt("stars", stars);
             stars = PlayerPrefs.GetInt("stars");
         }
-        else if (stars >= 400 && PlayerPrefs.GetInt("Lep_World_4_Finish") == 0)
+        else if (stars >= 400 && PlayerPrefs.GetInt("CJ_World4Finish") == 0)
         {
             notBuyWorld.IsVisible = true;
             Invoke("hideNotBuyWorldMessage", 3);

@@ -31,7 +31,7 @@ public class RePositioner : MonoBehaviour {
 			hitPlayer = true;
 			//add a small delay so the truck can drive back to the start before the puff is enabled
 			Invoke ("reseter",0.1f);
-			col.SendMessage("BeenHit", SendMessageOptions.DontRequireReceiver);
+			col.SendMessage("beenHit", SendMessageOptions.DontRequireReceiver);
 			//move the player to the spawn point
 			col.transform.position = spawnPoint.position;
 		}

@@ -19,5 +19,6 @@ public class menuStage : MonoBehaviour {
 
 	public void toMain()
 	{
+		Application.LoadLevel(1);
 	}
 }
