@@ -356,6 +356,7 @@ namespace UnityEngine
 		/// <summary>Instantiate: copies a GameObject (or a component's object) with its children and components.</summary>
 		internal static Object Copy(Object original, Vector3? position, Quaternion? rotation)
 		{
+			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
 			if (source == null)
 			{
