@@ -66,7 +66,7 @@ public class lep_inGameUI : MonoBehaviour {
     void Start () {
         unPause();
 		ChartBoost = GameObject.Find("ChartboostPersistentObject");
-        playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<controllerScript>();
+        playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<lep_Mover>();
         startSmoke = GameObject.FindGameObjectWithTag("StartPuff");
         startSmoke.SetActive(false);
         playerScript.enabled = true;
