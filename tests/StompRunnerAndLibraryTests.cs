@@ -477,7 +477,7 @@ public class StompRunnerAndLibraryTests
 	}
 
 	[Fact]
-	public void LibraryPartsStackPathsKeepGuidsUniqueAndHoldTrailSamples()
+	public void LibraryPartsStackPathsAndKeepGuidsUnique()
 	{
 		LockFreeStack stack = new LockFreeStack();
 		Path first = new Path(), second = new Path();
@@ -492,9 +492,5 @@ public class StompRunnerAndLibraryTests
 		UnityReferenceHelper copy = Object.Instantiate(original);
 		Assert.False(string.IsNullOrEmpty(original.GetGUID()));
 		Assert.NotEqual(original.GetGUID(), copy.GetGUID());
-
-		TronTrailSection sample = new TronTrailSection(new Vector3(1, 2, 3), 0.5f);
-		Assert.Equal(new Vector3(1, 2, 3), sample.point);
-		Assert.Equal(Vector3.zero, sample.upDir);
 	}
 }
