@@ -7,15 +7,13 @@ using UnityEngine;
 
 public class dfControl : MonoBehaviour
 {
-	static int order;
 	public bool IsVisible = true;
 	public bool IsEnabled = true;
 	public bool IsInteractive = true;
 	public float Opacity = 1;
 	public Color Color = Color.white;
-	public int ZOrder;
-	public void BringToFront() { ZOrder = ++order; }
-	public void SendToBack() { ZOrder = -(++order); }
+	public void BringToFront() { }
+	public void SendToBack() { }
 }
 
 public class dfPanel : dfControl { }
@@ -45,9 +43,8 @@ public sealed class dfEventCategoryAttribute : Attribute
 public class dfList<T> : List<T> { }
 public class dfRenderData { }
 public class dfTouchInfo { }
-public class dfControlEventArgs { public dfControl Source; public bool Used; }
-public class dfMouseEventArgs : dfControlEventArgs { }
+public class dfMouseEventArgs { }
 public class dfTouchEventArgs : dfMouseEventArgs { }
-public class dfDragEventArgs : dfControlEventArgs { }
-public class dfFocusEventArgs : dfControlEventArgs { }
-public class dfKeyEventArgs : dfControlEventArgs { }
+public class dfDragEventArgs { }
+public class dfFocusEventArgs { }
+public class dfKeyEventArgs { }

@@ -12,8 +12,7 @@ using UnityEngine;
 public class GooglePurchase
 {
 	public string productId;
-	public string orderId;
-	public override string ToString() { return "<GooglePurchase> productId: " + productId + ", orderId: " + orderId; }
+	public override string ToString() { return "<GooglePurchase> productId: " + productId; }
 }
 
 public class GoogleSkuInfo

@@ -7,7 +7,7 @@ namespace Pathfinding
 	public class Path { public Path next; }
 	public class GraphNode { }
 	public class NavGraph { }
-	public struct Progress { public float progress; public string description; }
+	public struct Progress { }
 }
 
 namespace Pathfinding.Util

@@ -22,7 +22,6 @@ namespace TouchControlsKit
 			float v;
 			return axes.TryGetValue(controllerName + "/" + axisName, out v) ? v : 0;
 		}
-		public static bool GetButton(string buttonName) { return pressedAt.ContainsKey(buttonName); }
 		public static bool GetButtonDown(string buttonName)
 		{
 			int f;

@@ -44,7 +44,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public string sortingLayerName = "Default";
-		public int sortingOrder;
 	}
 
 	public class SpriteRenderer : Renderer
@@ -59,10 +58,8 @@ namespace UnityEngine
 		public List<string> triggers = new List<string>();
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0; }
 	}
 
 	public class AudioClip : Object
@@ -129,7 +126,5 @@ namespace UnityEngine.UI
 	public class Slider : Behaviour
 	{
 		public float value;
-		public float minValue;
-		public float maxValue = 1;
 	}
 }

@@ -68,7 +68,7 @@ namespace UnityEngine
 			PlayerPrefs.ints.Clear(); PlayerPrefs.strings.Clear();
 			Log.Clear();
 			LayerNames = DefaultLayers();
-			Application.loadedLevel = 0; Application.loadedLevelName = "";
+			Application.loadedLevel = 0;
 			Application.internetReachability = Application.MachineReachability();
 			Screen.width = 1280; Screen.height = 720; Screen.dpi = 320;
 			Input.Clear();
@@ -117,7 +117,6 @@ namespace UnityEngine
 		public static void Frame(float seconds = 0.02f)
 		{
 			frameCount++;
-			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			now += Time.deltaTime;
 			Input.BeginFrame();
@@ -348,7 +347,6 @@ namespace UnityEngine
 			KeyValuePair<string, Action> scene;
 			bool known = index.HasValue && scenes.TryGetValue(index.Value, out scene);
 			if (index.HasValue) Application.loadedLevel = index.Value;
-			Application.loadedLevelName = known ? scenes[index.Value].Key : name ?? "";
 			if (known) Build(scenes[index.Value].Value);
 			Broadcast("OnLevelWasLoaded", Application.loadedLevel);
 		}
@@ -432,11 +430,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
 		public static float timeScale = 1;
 		public static float time { get { return (float)Host.now; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get { return Host.frameCount; } }
 	}
 
@@ -445,7 +441,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel;
-		public static string loadedLevelName = "";
 		public static NetworkReachability internetReachability = MachineReachability();
 
 		internal static NetworkReachability MachineReachability()
@@ -475,7 +470,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return ints.ContainsKey(key) || strings.ContainsKey(key); }
 		public static void SetInt(string key, int value) { strings.Remove(key); ints[key] = value; Save(); }
 		public static void SetString(string key, string value) { ints.Remove(key); strings[key] = value ?? ""; Save(); }
-		public static void DeleteKey(string key) { ints.Remove(key); strings.Remove(key); Save(); }
 		public static void DeleteAll() { ints.Clear(); strings.Clear(); Save(); }
 
 		public static void Save()
@@ -500,14 +494,11 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Write(message); }
 		public static void Log(object message, Object context) { Write(message); }
-		public static void LogWarning(object message) { Write(message); }
 		public static void LogError(object message) { Write(message); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 
 		static void Write(object message)
 		{

@@ -7,15 +7,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
-
 	public struct LayerMask
 	{
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? Host.LayerNames[layer] : ""; }
-		public static int NameToLayer(string name) { return Array.IndexOf(Host.LayerNames, name); }
 	}
 
 	public class Collider2D : Behaviour
@@ -109,23 +106,19 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float angularVelocity;
 		public float mass = 1;
 		public float gravityScale = 1;
 		public bool isKinematic;
 		public bool fixedAngle;
 		internal Vector2 force;
 
-		public void AddForce(Vector2 f) { AddForce(f, ForceMode2D.Force); }
-		public void AddForce(Vector2 f, ForceMode2D mode) { force += f; }
+		public void AddForce(Vector2 f) { force += f; }
 		public void AddRelativeForce(Vector2 f) { force += (Vector2)(transform.rotation * (Vector3)f); }
 	}
 
 	public class Collision2D
 	{
 		public Collider2D collider;
-		public Rigidbody2D rigidbody;
-		public Collider2D otherCollider;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -134,9 +127,7 @@ namespace UnityEngine
 	{
 		public Collider2D collider;
 		public Vector2 point;
-		public float distance;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
@@ -162,7 +153,7 @@ namespace UnityEngine
 			{
 				if (c.Contains(origin)) continue;
 				float t = c.Cast(origin, d);
-				if (t >= 0 && t <= distance && t < bestT) { bestT = t; best = new RaycastHit2D { collider = c, distance = t, point = origin + d * t }; }
+				if (t >= 0 && t <= distance && t < bestT) { bestT = t; best = new RaycastHit2D { collider = c, point = origin + d * t }; }
 			}
 			return best;
 		}
@@ -224,7 +215,7 @@ namespace UnityEngine
 		{
 			if (self.gameObject.destroyed) return;
 			string name = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
-			object arg = trigger ? (object)other : new Collision2D { collider = other, otherCollider = self, rigidbody = other.attachedRigidbody };
+			object arg = trigger ? (object)other : new Collision2D { collider = other };
 			foreach (MonoBehaviour m in self.gameObject.components.OfType<MonoBehaviour>().ToArray())
 				if (!m.destroyed && m.awoken) Host.Call(m, name, arg, true);
 		}
@@ -255,7 +246,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
@@ -291,7 +281,7 @@ namespace UnityEngine
 				}
 				if (miss || inside || tmin > maxDistance || tmin >= best) continue;
 				best = tmin;
-				hitInfo = new RaycastHit { collider = c, distance = tmin, point = ray.GetPoint(tmin) };
+				hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(tmin) };
 			}
 			return hitInfo.collider != null;
 		}
