@@ -380,7 +380,7 @@ public class StompRunnerAndLibraryTests
 	}
 
 	[Fact]
-	public void HeadOrBulletBreaksAnEarthyBlock()
+	public void HeadBreaksAnEarthyBlockAndStopsThePlayer()
 	{
 		earthyBlock block = null;
 		controllerScript player = null;
