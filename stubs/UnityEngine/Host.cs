@@ -59,12 +59,12 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			prefsFile = null;
 			foreach (GameObject g in objects.Where(o => o.transform.parentValue == null).ToList()) DestroyNow(g);
 			foreach (GameObject g in objects) MarkDestroyed(g);
 			objects.Clear(); pendingWake.Clear(); invokes.Clear(); routines.Clear(); destroyQueue.Clear(); scenes.Clear();
 			building = false; now = 0; frameCount = 0; pendingLevel = null; pendingLevelName = null;
 			Time.timeScale = 1; Time.deltaTime = 0;
-			prefsFile = null;
 			PlayerPrefs.ints.Clear(); PlayerPrefs.strings.Clear();
 			Log.Clear();
 			LayerNames = DefaultLayers();
