@@ -118,6 +118,7 @@ public class LeprechaunWorldTests
 			gun = Kit.Obj("Gun", 5).AddComponent<EnemyGunScript>();
 			gun.transform.parent = shooter.transform;
 			gun.bullet = shot;
+			gun.pos1 = gun.transform;
 			controllerScript ninja = Kit.Solid("Ninja", 0, 0, "Player", body: true).AddComponent<controllerScript>();
 			ninja.enabled = false;
 			ninja.UIScript = ui = Kit.Ui<UI_Script>("UI");
@@ -127,6 +128,9 @@ public class LeprechaunWorldTests
 		Host.Run(2.5f);
 		Assert.Equal(80, ui.life);
 		Assert.NotNull(GameObject.Find("Spark(Clone)"));
+		gun.Fire2();
+		Host.Run(2.5f);
+		Assert.Equal(60, ui.life);
 	}
 
 	[Fact]
@@ -296,7 +300,9 @@ public class LeprechaunWorldTests
 		Assert.Equal(5, PlayerPrefs.GetInt("World_1"));
 		Door(11, 0);
 		Assert.Equal(1, PlayerPrefs.GetInt("World_Gate"));
+		Assert.Equal(10, PlayerPrefs.GetInt("World_1"));
 		Door(13, 0);
+		Door(12, 0);
 		Assert.Equal(2, PlayerPrefs.GetInt("World_2"));
 		Button_Unlocker menu = null;
 		Host.Build(() =>
@@ -310,7 +316,7 @@ public class LeprechaunWorldTests
 			menu.openScreenSprite = new Texture();
 		});
 		Host.Frame();
-		Assert.Equal(new[] { false, true, true, true, true, true, false }, menu.w1_Stages.Take(7).Select(s => s.IsEnabled));
+		Assert.Equal(new[] { false, true, true, true, true, true, true }, menu.w1_Stages.Take(7).Select(s => s.IsEnabled));
 		Assert.Equal(menu.openScreenSprite, menu.stage1Textures[4].Texture);
 		Assert.Equal(new[] { false, true, true, false }, menu.w2_Stages.Take(4).Select(s => s.IsEnabled));
 		Assert.Equal(new[] { true, false }, menu.worlds.Take(2).Select(w => w.IsEnabled));

@@ -101,6 +101,9 @@ public class NinjaFighterTests
 		player.StopLeft();
 		Host.Frame();
 		Assert.Equal(0, body.velocity.x);
+		player.SendMessage("punchforce");
+		Host.Frame();
+		Assert.Equal(-450, body.velocity.x);
 
 		player.shoot();
 		Host.Run(0.2f);

@@ -8,12 +8,20 @@ public class StarFlyerTests
 {
 	playerControls player;
 	StarScript star;
+	BuyWorld shop;
 
-	public StarFlyerTests() { Host.Reset(); }
+	/// <summary>A fresh run: the stand-in and the stage statics as the game starts them.</summary>
+	public StarFlyerTests()
+	{
+		Host.Reset();
+		Stage1Manager.reachedStage = 1;
+		StagesScript.currentStage = 0;
+	}
 
 	/// <summary>A star flyer level: the flyer at the centre, a star right, the goal left, a border above.</summary>
 	void Flyer()
 	{
+		Kit.Obj("Stages").AddComponent<StagesScript>();
 		Kit.Obj("Camera", tag: "MainCamera").AddComponent<Camera>();
 		Kit.Obj("ChartboostPersistentObject").AddComponent<ChartboostPersistentObject>();
 		Kit.Obj("FlurryPersistantObject").AddComponent<FlurryPersistantObject>();
@@ -108,12 +116,12 @@ public class StarFlyerTests
 		Assert.Equal(2, player.lifes);
 		Assert.False(player.life3.IsVisible);
 		Assert.False(player.gameObject.activeSelf);
-		player.transform.position = Vector3.zero;
 		Host.Run(2.1f);
 		Assert.True(player.gameObject.activeSelf);
+		Assert.Equal(Vector3.zero, player.transform.position);
+		Assert.Equal(2, player.lifes);
 		Move(0, 2);
 		Assert.False(player.life2.IsVisible);
-		player.transform.position = Vector3.zero;
 		Host.Run(2.1f);
 		Move(0, 5);
 		Assert.False(player.life1.IsVisible);
@@ -151,16 +159,17 @@ public class StarFlyerTests
 	public void HudCountsCollectedStarShowsLevelAndTurnsGoalGreenOnceObjectiveIsIn()
 	{
 		PlayerPrefs.SetInt("stars", 10);
-		StagesScript.currentStage = 4;
 		HUDManager hud = null;
-		Host.Build(() =>
+		Host.AddScene(2, "Level 1-1", () =>
 		{
 			Flyer();
 			hud = Wired<HUDManager>("HUD");
 		});
+		Application.LoadLevel(2);
+		Host.Frame();
 		Host.Frame();
 		Assert.Equal("10", hud.totalStars.Text);
-		Assert.Equal("Level 1 - 3", hud.LevelLabel.Text);
+		Assert.Equal("Level 1 - 1", hud.LevelLabel.Text);
 		Assert.Equal(Color.yellow, hud.goal.color);
 		Move(2, 0);
 		Host.Frame();
@@ -285,21 +294,39 @@ public class StarFlyerTests
 		Assert.False(menu.MainPanel.GetComponent<NonPanel_Fader>().fadeLock);
 	}
 
-	BuyWorld WorldShop(int stars, int finishedWorld, int reachedStage)
+	static dfButton[] StageButtons()
+	{
+		dfButton[] buttons = Enumerable.Range(1, 21).Select(n => Kit.Ui<dfButton>("Stage " + n)).ToArray();
+		foreach (dfButton button in buttons) button.IsEnabled = false;
+		return buttons;
+	}
+
+	/// <summary>Plays stage `stage` (build index stage + 1) and presses its win panel's menu button,
+	/// which loads the menu (build index 1): the stage buttons and the world shop.</summary>
+	void WorldShop(int stars, int stage, float wait = 0.2f)
 	{
 		PlayerPrefs.SetInt("stars", stars);
-		PlayerPrefs.SetInt("finishedWorld", finishedWorld);
-		Stage1Manager.reachedStage = reachedStage;
-		BuyWorld shop = null;
-		Host.Build(() => shop = Wired<BuyWorld>("World shop"));
+		menuStage next = null;
+		Host.AddScene(1, "Menu", () =>
+		{
+			shop = Wired<BuyWorld>("World shop");
+			shop.gameObject.AddComponent<Stage1Manager>().stageButtons = StageButtons();
+		});
+		Host.AddScene(stage + 1, "Stage", () =>
+		{
+			Kit.Obj("Stages").AddComponent<StagesScript>();
+			next = Kit.Obj("Next").AddComponent<menuStage>();
+		});
+		Application.LoadLevel(stage + 1);
 		Host.Frame();
-		return shop;
+		next.menuPlusNewStage();
+		Host.Run(wait);
 	}
 
 	[Fact]
 	public void BuyingWorldTwoSpendsNinetyStarsUnlocksItsButtonAndIsKeptForNextVisit()
 	{
-		BuyWorld shop = WorldShop(100, 1, 20);
+		WorldShop(100, 20);
 		Assert.True(shop.worldStar1.IsVisible);
 		shop.buyWorld();
 		Assert.Equal(10, PlayerPrefs.GetInt("stars"));
@@ -312,13 +339,14 @@ public class StarFlyerTests
 		Assert.False(shop.messagePanel.IsVisible);
 		Host.Run(5);
 		Assert.False(shop.starBurst_UI.activeSelf);
-		Assert.True(WorldShop(10, 1, 20).wbtn2.IsEnabled);
+		WorldShop(10, 1);
+		Assert.True(shop.wbtn2.IsEnabled);
 	}
 
 	[Fact]
 	public void WorldIsRefusedWithoutEnoughStarsOrWithoutFinishedWorldOrStages()
 	{
-		BuyWorld shop = WorldShop(50, 1, 20);
+		WorldShop(50, 20);
 		shop.buyWorld();
 		Assert.True(shop.messagePanel.IsVisible);
 		Assert.False(shop.messagePanel2.IsVisible);
@@ -337,18 +365,15 @@ public class StarFlyerTests
 		Assert.False(shop.worldBuyPanel.IsVisible);
 	}
 
-	buySkipLevel SkipShop(int stars, int reachedStage)
+	buySkipLevel SkipShop(int stars)
 	{
 		PlayerPrefs.SetInt("stars", stars);
-		Stage1Manager.reachedStage = reachedStage;
 		buySkipLevel shop = null;
 		Host.Build(() =>
 		{
 			shop = Wired<buySkipLevel>("Skip shop");
 			shop.glow.AddComponent<Animator>();
-			Stage1Manager manager = shop.stage1ManagerScript.AddComponent<Stage1Manager>();
-			manager.stageButtons = Enumerable.Range(1, 21).Select(n => Kit.Ui<dfButton>("Stage " + n)).ToArray();
-			foreach (dfButton button in manager.stageButtons) button.IsEnabled = false;
+			shop.stage1ManagerScript.AddComponent<Stage1Manager>().stageButtons = StageButtons();
 		});
 		Host.Frame();
 		return shop;
@@ -357,7 +382,8 @@ public class StarFlyerTests
 	[Fact]
 	public void SkipSpendsThirtyStarsUnlocksUpToReachedStagePlusOneAndAdvancesReachedStageOnce()
 	{
-		buySkipLevel shop = SkipShop(45, 3);
+		Stage1Manager.reachedStage = 3;
+		buySkipLevel shop = SkipShop(45);
 		shop.buySkip();
 		Assert.Equal(15, PlayerPrefs.GetInt("stars"));
 		dfButton[] stages = shop.stage1ManagerScript.GetComponent<Stage1Manager>().stageButtons;
@@ -372,14 +398,14 @@ public class StarFlyerTests
 	}
 
 	[Fact]
-	public void SkipWaitsForStopBuyingAndIsRefusedUnderThirtyStars()
+	public void SkipWaitsForStopBuyingIsRefusedUnderThirtyStarsAndBoughtStagesStayOpen()
 	{
-		buySkipLevel shop = SkipShop(60, 0);
+		buySkipLevel shop = SkipShop(60);
 		shop.buySkip();
 		shop.buySkip();
 		Assert.Equal(30, PlayerPrefs.GetInt("stars"));
 		Host.Run(2.1f);
-		Assert.Equal(1, Stage1Manager.reachedStage);
+		Assert.Equal(2, Stage1Manager.reachedStage);
 		shop.buySkip();
 		Assert.False(shop.messagePanel.IsVisible);
 		shop.buySkip();
@@ -387,21 +413,22 @@ public class StarFlyerTests
 		Assert.True(shop.messagePanel.IsVisible);
 		Host.Run(2.1f);
 		Assert.False(shop.messagePanel.IsVisible);
-		Assert.Equal(2, Stage1Manager.reachedStage);
+		Assert.Equal(3, Stage1Manager.reachedStage);
+		dfButton[] stages = SkipShop(0).stage1ManagerScript.GetComponent<Stage1Manager>().stageButtons;
+		Host.Frame();
+		Assert.Equal(new[] { true, true, false }, stages.Skip(1).Take(3).Select(b => b.IsEnabled));
 	}
 
 	[Fact]
-	public void NextStageRaisesCurrentStageAndLoadsMainMenuAfterATenthOfASecond()
+	public void WonStageMenuButtonLoadsTheMenuAfterATenthOfASecondWithTheNextStageOpen()
 	{
-		StagesScript.currentStage = 5;
-		menuStage next = null;
-		Host.Build(() => next = Kit.Obj("Next").AddComponent<menuStage>());
-		next.menuPlusNewStage();
-		Assert.Equal(6, StagesScript.currentStage);
-		Host.Run(0.06f);
-		Assert.Equal(0, Application.loadedLevel);
-		Host.Run(0.06f);
+		WorldShop(0, 1, 0.06f);
+		Assert.Equal(3, StagesScript.currentStage);
+		Assert.Equal(2, Application.loadedLevel);
+		Host.Run(0.1f);
 		Assert.Equal(1, Application.loadedLevel);
+		dfButton[] stages = UnityEngine.Object.FindObjectOfType<Stage1Manager>().stageButtons;
+		Assert.Equal(new[] { true, false }, stages.Skip(1).Take(2).Select(b => b.IsEnabled));
 	}
 
 	[Fact]

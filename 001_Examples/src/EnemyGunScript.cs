@@ -43,7 +43,7 @@ public class EnemyGunScript : MonoBehaviour {
         {
             if (!bullets[i].activeInHierarchy)
             {
-                bullets[i].GetComponent<platformerBullet>().dir = Mathf.Sign(transform.parent.localScale.x);
+                bullets[i].GetComponent<platformerEnemyBullet>().dir = Mathf.Sign(transform.parent.localScale.x);
                 bullets[i].transform.position = pos1.transform.position;
                 bullets[i].SetActive(true);
                 print("Shooting2");

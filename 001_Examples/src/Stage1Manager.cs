@@ -3,13 +3,25 @@ using UnityEngine;
 /// <summary>
 /// Holds the stage the player has reached (BuyWorld, buySkipLevel, flurryLevelScrip, flurryGH)
 /// and enables a stage's button when buySkipLevel sends stageNUnlock. stageButtons holds the stage
-/// buttons, stage N at index N-1.
+/// buttons, stage N at index N-1. Stage 1 is always open; reachedStage is not saved.
 /// </summary>
 public class Stage1Manager : MonoBehaviour {
 
-	public static int reachedStage;
+	public static int reachedStage = 1;
 
 	public dfButton[] stageButtons;
+
+	// The win panel's menuPlusNewStage leaves currentStage at the next stage's build index, so the
+	// stage before it (build index less one) is reached. A world is 20 stages.
+	void Start ()
+	{
+		if (StagesScript.currentStage - 1 > reachedStage)
+			reachedStage = StagesScript.currentStage - 1;
+		for (int stage = 2; stage <= reachedStage && stage <= stageButtons.Length; stage++)
+			UnlockStage (stage);
+		if ((reachedStage - 1) / 20 > PlayerPrefs.GetInt ("finishedWorld"))
+			PlayerPrefs.SetInt ("finishedWorld", (reachedStage - 1) / 20);
+	}
 
 	void UnlockStage (int stage)
 	{

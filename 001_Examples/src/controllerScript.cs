@@ -217,6 +217,7 @@ public class controllerScript : MonoBehaviour {
 			Vector3 theScale = transform.localScale;
 			theScale.x = 0.5f;
 			transform.localScale = theScale;
+			facingRight = true;
 
 			GetComponent<Rigidbody2D>().velocity = new Vector2(maxSpeed, GetComponent<Rigidbody2D>().velocity.y);
 		
@@ -229,6 +230,7 @@ public class controllerScript : MonoBehaviour {
 			Vector3 theScale = transform.localScale;
 			theScale.x = -0.5f;
 			transform.localScale = theScale;
+			facingRight = false;
 
 			GetComponent<Rigidbody2D>().velocity = new Vector2(-maxSpeed, GetComponent<Rigidbody2D>().velocity.y);
 		

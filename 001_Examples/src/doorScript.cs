@@ -58,11 +58,11 @@ public class doorScript : MonoBehaviour {
 		for (int i = 1; i <= 30; i ++){
 			if (i == lvl){
 					string levelName = string.Empty;
-					int worldMult = lvl / 10 + 1;
+					int worldMult = (lvl - 1) / 10 + 1;
 					
 					levelName = "World_" + worldMult;
 			
-					if(PlayerPrefs.GetInt(levelName) <= lvl -1)
+					if(PlayerPrefs.GetInt(levelName) <= lvl - (worldMult - 1) * 10 - 1)
 						{
 						
 						if(worldMult == 1)

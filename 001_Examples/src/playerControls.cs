@@ -175,6 +175,7 @@ public class playerControls : MonoBehaviour {
 
     public void restarting()
     {
+        transform.position = startingPoint.position;
         gameObject.SetActive(true);
         isDead = false;
     }
