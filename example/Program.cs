@@ -4,14 +4,16 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Does the Unity player's part and no more: builds the boot scene and one ninja round in code,
-/// loads scene 0, runs frames, holds the MoveRight button after the logo, and prints the outcome.
+/// Does the Unity player's part and no more: builds the boot scene, the ninja menu and the first
+/// ninja round in code, loads scene 0, runs frames, presses stage 1 in the menu after the logo,
+/// holds the MoveRight button in the round, and prints the outcome.
 /// </summary>
 public static class Program
 {
 	static dfPanel winPanel;
 	static dfPanel gameOverPanel;
 	static UI_Script mainUI;
+	static Scenes menu;
 
 	public static int Main()
 	{
@@ -19,11 +21,21 @@ public static class Program
 		// A second run finds these prefs and plays as a returning player.
 		Host.PrefsFile = Path.Combine(AppContext.BaseDirectory, "playerprefs.json");
 		Host.AddScene(0, "Boot", BuildBoot);
-		Host.AddScene(1, "Ninja round", BuildRound);
+		Host.AddScene(1, "Ninja menu", BuildMenu);
+		Host.AddScene(2, "Ninja stage 1", BuildRound);
 
 		Application.LoadLevel(0);
 		Host.Frame();
 		while (Application.loadedLevel != 1 && Time.time < 10) Host.Frame();
+		// One more frame runs the menu's Start, which unlocks the entries up to StageIs. Stage 1 is
+		// always open; the entries hold stages 2 to 11.
+		Host.Frame();
+		string open = string.Join(", ", new[] { 1 }.Concat(Enumerable.Range(0, 10).Where(i => menu.lvlEvents[i].enabled).Select(i => i + 2)));
+		Console.WriteLine("== Menu loaded after " + Time.time.ToString("0.00") + " s, stages open: " + open);
+
+		// The player presses stage 1: the loading panel shows and the round loads 1 s later.
+		menu.LoadScene_1();
+		while (Application.loadedLevel != 2 && Time.time < 20) Host.Frame();
 		Console.WriteLine("== Round loaded after " + Time.time.ToString("0.00") + " s");
 
 		// The on-screen buttons come on when the round starts, 2 s in.
@@ -37,6 +49,7 @@ public static class Program
 		Console.WriteLine("launches: " + PlayerPrefs.GetInt("firstTimePlayed") + ", totalCash: " + PlayerPrefs.GetInt("totalCash"));
 		Console.WriteLine("coins: " + mainUI.coins + ", life: " + mainUI.life);
 		Console.WriteLine(winPanel.IsVisible ? "won" : gameOverPanel.IsVisible ? "lost" : "round still running");
+		Console.WriteLine("StageIs: " + PlayerPrefs.GetInt("StageIs"));
 		Console.WriteLine("ad shown: " + Host.Log.Any(l => l.StartsWith("ChartboostAndroid.showInterstitial")));
 		return winPanel.IsVisible || gameOverPanel.IsVisible ? 0 : 1;
 	}
@@ -86,6 +99,31 @@ public static class Program
 		T control = new GameObject(name).AddComponent<T>();
 		if (control is dfPanel) control.gameObject.AddComponent<PanelFader>().panel = control as dfPanel;
 		return control;
+	}
+
+	static void BuildMenu()
+	{
+		menu = Named<Scenes>();
+		menu.mainPanel = Panel<dfPanel>("mainPanel");
+		menu.mainPanel.GetComponent<PanelFader>().on_Off = true;
+		menu.LevelsPanel = Panel<dfPanel>("LevelsPanel");
+		menu.LevelsPanel.Opacity = 0;
+		menu.loadingPanel = new GameObject("loadingPanel").AddComponent<dfPanel>();
+		menu.loadingPanel.IsVisible = false;
+		menu.sPanel = new GameObject("sPanel").AddComponent<dfScrollPanel>();
+		menu.sPanel.transform.parent = menu.LevelsPanel.transform;
+		menu.scrollSpeed = 350;
+		menu.lvlIMGs = new dfTextureSprite[10];
+		menu.lvlUnlockedIMG = new Texture[10];
+		menu.lvlEvents = new dfEventBinding[10];
+		for (int i = 0; i < 10; i++)
+		{
+			menu.lvlIMGs[i] = Panel<dfTextureSprite>("stage" + (i + 2));
+			menu.lvlIMGs[i].transform.parent = menu.sPanel.transform;
+			menu.lvlUnlockedIMG[i] = new Texture();
+			menu.lvlEvents[i] = menu.lvlIMGs[i].gameObject.AddComponent<dfEventBinding>();
+			menu.lvlEvents[i].enabled = false;
+		}
 	}
 
 	static BoxCollider2D HitBox(Transform player, string name, float x)

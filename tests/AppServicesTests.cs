@@ -128,6 +128,7 @@ public class AppServicesTests
 		AmazonAdsPersistentObject ads = Started<AmazonAdsPersistentObject>("amazon");
 		Assert.Equal(new[] { "EasyAmazonAdsManager.Init(amazon-ads, ADSIZE_320x50, BOTTOM_CENTER, False, False)", "EasyAmazonAdsManager.ShowBanner()" }, Calls("EasyAmazonAdsManager"));
 		Assert.True(EasyAmazonAdsManager.isFixedSize);
+		Host.AddScene(2, "Level 2", () => { });
 		Application.LoadLevel(2);
 		Host.Frame();
 		Assert.False(ads == null);
@@ -156,6 +157,7 @@ public class AppServicesTests
 		Host.Frame();
 		Assert.Equal(new[] { "ChartboostAndroid.init(chartboost-google, signature-google, True)", "ChartboostAndroid.cacheInterstitial(GameOver)" }, Calls("ChartboostAndroid"));
 		Host.Log.Clear();
+		Host.AddScene(3, "Level 3", () => { });
 		Application.LoadLevel(3);
 		Host.Frame();
 		Assert.Equal(new[] { "ChartboostAndroid.cacheInterstitial(GameOver)" }, Calls("ChartboostAndroid"));
@@ -217,6 +219,7 @@ public class AppServicesTests
 			flurry.AddComponent<FlurryPersistantObject>();
 		});
 		Host.Frame();
+		Host.AddScene(1, "Menu", () => { });
 		Application.LoadLevel(1);
 		Host.Frame();
 		Host.Pause(true);

@@ -178,9 +178,7 @@ public class ControlsAndPropsTests
 			music = Add<AudioSource>("Music", 0, 0, "Music");
 			music.Play();
 			Add<musicSwitcher>("MusicSwitcher").gameMusic = gameMusic;
-			effect = Add<Renderer>("Sparks");
-			effect.gameObject.AddComponent<ParticleSystem>();
-			effect.gameObject.AddComponent<EffectOverSprite>();
+			effect = Add<ParticleSystem>("Sparks").gameObject.AddComponent<EffectOverSprite>().GetComponent<Renderer>();
 		});
 		barrel.SendMessage("Attack");
 		Host.Run(1.5f);

@@ -180,6 +180,7 @@ public class LeprechaunPlayerTests
 		PlayerPrefs.SetInt("stars", 7);
 		PlayerPrefs.SetInt("Lep_Ammo", 4);
 		Host.AddScene(3, "Stage 1-2", () => Scene());
+		Host.AddScene(4, "Stage 1-3", () => { });
 		Application.LoadLevel(3);
 		Host.Frame();
 		Host.Frame();
@@ -244,6 +245,7 @@ public class LeprechaunPlayerTests
 	public void PauseRestartAndTheLastStageNextGoesBackToTheLevelsUnpaused()
 	{
 		Host.AddScene(4, "Stage 1-3", () => Scene());
+		Host.AddScene(1, "Levels", () => { });
 		Application.LoadLevel(4);
 		Host.Run(0.04f);
 		lep_Mover first = player;

@@ -44,6 +44,7 @@ public class LifetimeAndMoverTests
 		Host.Run(0.3f);
 		Assert.False(timed);
 
+		Host.AddScene(1, "Menu", () => { });
 		Application.LoadLevel(1);
 		Host.Frame();
 		Assert.True(music);
@@ -107,13 +108,18 @@ public class LifetimeAndMoverTests
 	[Fact]
 	public void LevelButtonWithoutALevelNameIsLogged()
 	{
+		platformer_LevelSelector level = null;
 		Host.Build(() =>
 		{
-			Kit.Obj("UI Camera", tag: "UI_Camera").AddComponent<levelSelected>();
-			Kit.Obj("Level").AddComponent<platformer_LevelSelector>();
+			Kit.Obj("UI Camera", tag: "UI_Camera").AddComponent<Camera>().gameObject.AddComponent<levelSelected>().blackFade = Kit.Ui<dfSprite>("Fade");
+			level = Kit.Obj("Level").AddComponent<platformer_LevelSelector>();
+			level.levelName = "";
 		});
 		Host.Frame();
 		Assert.True(Kit.Logged("There is no Scene Name in inspector!"));
+		level.LoadLevel();
+		Host.Run(1.1f);
+		Assert.True(level && Kit.Logged("couldn't be loaded"));
 	}
 
 	[Fact]

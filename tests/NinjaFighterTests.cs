@@ -283,6 +283,7 @@ public class NinjaFighterTests
 		Host.Frame();
 		Assert.Equal(6, Application.loadedLevel);
 		Assert.False(first);
+		Host.AddScene(1, "Menu", () => { });
 		round.BackToMenu();
 		Host.Frame();
 		Assert.Equal(1, Application.loadedLevel);
@@ -300,6 +301,8 @@ public class NinjaFighterTests
 		Assert.True(enemy.fist_L.enabled);
 		Assert.Equal(85, round.life);
 		Assert.Equal(1, Triggers(player.ninjaAnim, "Hit"));
+		Host.Run(2.1f);
+		Assert.Equal(40, round.life);
 
 		Kit.Solid("Shot", 1.5f, 0, "Bullet", true, true);
 		Kit.Solid("Shot", 1.5f, 0, "Bullet", true, true);

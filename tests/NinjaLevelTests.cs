@@ -340,6 +340,8 @@ public class NinjaLevelTests
 	public void StageButtonsLoadOneSecondAfterTheLoadingPanelAndMenuButtonsLoadTheMenu()
 	{
 		Scenes menu = null;
+		Host.AddScene(5, "Stage4", () => { });
+		Host.AddScene(1, "Menu", () => { });
 		Host.Build(() => menu = Menu());
 		menu.LoadScene_4();
 		Assert.True(menu.loadingPanel.IsVisible);

@@ -138,6 +138,7 @@ public class StarFlyerTests
 	{
 		Host.AddScene(3, "Level 3", Flyer);
 		Host.AddScene(4, "Level 4", Flyer);
+		Host.AddScene(1, "Menu", () => { });
 		Application.LoadLevel(3);
 		Host.Frame();
 		Press(KeyCode.N);

@@ -303,6 +303,7 @@ public class StompRunnerAndLibraryTests
 		Assert.True(runner.go_Panel.IsVisible);
 		Host.Run(1.1f);
 		Assert.Equal(1, Host.Log.Count(l => l.StartsWith("ChartboostAndroid.showInterstitial")));
+		Host.AddScene(103, "Menu", () => { });
 		runner.toMenu();
 		Host.Frame();
 		Assert.Equal(103, Application.loadedLevel);

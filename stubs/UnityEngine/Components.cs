@@ -81,6 +81,7 @@ namespace UnityEngine
 		public string text = "";
 	}
 
+	[RequireComponent(typeof(Renderer))]
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying;

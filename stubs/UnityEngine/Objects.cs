@@ -120,6 +120,7 @@ namespace UnityEngine
 					foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray())
 						if (b.awoken && b.enabledValue) Host.Call(b, "OnDisable");
 					Host.routines.RemoveAll(r => r.owner.gameObject == g);
+					foreach (Collider2D c in g.components.OfType<Collider2D>()) Physics2D.End(c);
 				}
 			}
 		}
@@ -213,6 +214,7 @@ namespace UnityEngine
 			{
 				if (enabledValue == value) return;
 				enabledValue = value;
+				if (!value && this is Collider2D) Physics2D.End((Collider2D)this);
 				MonoBehaviour b = this as MonoBehaviour;
 				if (b != null && awoken && go.activeInHierarchy) Host.Call(b, value ? "OnEnable" : "OnDisable");
 			}

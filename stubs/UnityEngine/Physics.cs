@@ -190,7 +190,7 @@ namespace UnityEngine
 					if (a.Overlaps(b)) touching.Add(Tuple.Create(a, b));
 				}
 
-			foreach (Tuple<Collider2D, Collider2D> pair in touching)
+			foreach (Tuple<Collider2D, Collider2D> pair in touching.Where(k => k.Item1.Live && k.Item2.Live))
 			{
 				bool known = contacts.ContainsKey(pair);
 				bool trigger = known ? contacts[pair] : (pair.Item1.isTrigger || pair.Item2.isTrigger);
@@ -203,6 +203,14 @@ namespace UnityEngine
 				contacts.Remove(pair);
 				if (!pair.Item1.destroyed && !pair.Item2.destroyed) Send(pair, trigger, "Exit");
 			}
+		}
+
+		// A collider disabled or deactivated ends its contacts at once, with the exit message.
+		internal static void End(Collider2D c)
+		{
+			bool trigger;
+			foreach (Tuple<Collider2D, Collider2D> pair in contacts.Keys.Where(k => (object)k.Item1 == c || (object)k.Item2 == c).ToList())
+				if (contacts.TryGetValue(pair, out trigger) && contacts.Remove(pair)) Send(pair, trigger, "Exit");
 		}
 
 		static void Send(Tuple<Collider2D, Collider2D> pair, bool trigger, string phase)
