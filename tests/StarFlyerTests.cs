@@ -416,7 +416,6 @@ public class StarFlyerTests
 		Assert.False(shop.messagePanel.IsVisible);
 		Assert.Equal(3, Stage1Manager.reachedStage);
 		dfButton[] stages = SkipShop(0).stage1ManagerScript.GetComponent<Stage1Manager>().stageButtons;
-		Host.Frame();
 		Assert.Equal(new[] { true, true, false }, stages.Skip(1).Take(3).Select(b => b.IsEnabled));
 	}
 

@@ -342,7 +342,11 @@ namespace UnityEngine
 			if (index == null)
 				foreach (KeyValuePair<int, KeyValuePair<string, Action>> s in scenes)
 					if (s.Value.Key == name) index = s.Key;
-			if (!index.HasValue || !scenes.ContainsKey(index.Value)) { Debug.LogError("Level '" + name + "' (" + (index ?? -1) + ") couldn't be loaded because it has not been added to the build settings."); return; }
+			if (!index.HasValue || !scenes.ContainsKey(index.Value))
+			{
+				Debug.LogError("Level '" + name + "' (" + (index ?? -1) + ") couldn't be loaded because it has not been added to the build settings.");
+				return;
+			}
 			foreach (GameObject g in objects.Where(o => o.transform.parentValue == null && !o.keepOnLoad).ToList())
 				DestroyNow(g);
 			Application.loadedLevel = index.Value;

@@ -210,7 +210,7 @@ namespace UnityEngine
 		{
 			bool trigger;
 			foreach (Tuple<Collider2D, Collider2D> pair in contacts.Keys.Where(k => (object)k.Item1 == c || (object)k.Item2 == c).ToList())
-				if (contacts.TryGetValue(pair, out trigger) && contacts.Remove(pair)) Send(pair, trigger, "Exit");
+				if (contacts.Remove(pair, out trigger)) Send(pair, trigger, "Exit");
 		}
 
 		static void Send(Tuple<Collider2D, Collider2D> pair, bool trigger, string phase)
