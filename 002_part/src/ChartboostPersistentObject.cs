@@ -20,6 +20,7 @@ public class ChartboostPersistentObject : MonoBehaviour
 	
 		public virtual void OnLevelWasLoaded(int level) {
 		
+		if( PlayerPrefs.GetString("appstore") == "noAds") return;
 		ChartboostAndroid.cacheInterstitial("GameOver");
 		
 	}
