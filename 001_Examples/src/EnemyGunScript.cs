@@ -13,6 +13,7 @@ public class EnemyGunScript : MonoBehaviour {
 
     void OnEnable()
     {
+        if (bullets != null) return;
         bullets = new List<GameObject>();
 
         for (int i = 0; i < pooledAmount; i++)

@@ -42,7 +42,7 @@ public class NinjaTakeHit : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col)
 	{
 		// Each hit deals 5 damage with 0.5 s immunity, so killing from 100 life takes 20 hits.
-		if (col.tag == "EBParts" && hasHit == false)
+		if (col.tag == "EBParts" && hasHit == false && isDead == false)
 		{
 			hasHit = true;
 			anim.SetTrigger("Hit");

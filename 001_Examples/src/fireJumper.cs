@@ -17,8 +17,10 @@ public class fireJumper : MonoBehaviour {
 	void Update () {
 		if (inRange && canJump){
 			transform.Translate(Vector2.up * speed * Time.deltaTime);
+			if (!IsInvoking ("Canceler")){
 				Invoke ("Canceler", cancelTime);
 				Invoke ("CanJumpAgain", 5);
+			}
 		}
 	}
 

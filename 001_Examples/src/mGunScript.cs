@@ -11,6 +11,7 @@ public class mGunScript : MonoBehaviour {
 
     void OnEnable() {
         endFire();
+        if (bullets != null) return;
         bullets = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {

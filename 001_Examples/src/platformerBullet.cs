@@ -31,6 +31,7 @@ public class platformerBullet : MonoBehaviour {
             CancelInvoke();
             print("Hit Enemy");
             gameObject.SetActive(false);
+            return;
         }
         if (col.GetComponent<Collider2D>().tag == "Crate") {
             col.SendMessage("Attack", SendMessageOptions.DontRequireReceiver);
