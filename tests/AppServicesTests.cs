@@ -268,7 +268,7 @@ public class AppServicesTests
 		Host.Run(0.04f);
 		geoHero.SetActive(false);
 		geoHero.SetActive(true);
-		Assert.Equal(new[] { "FlurryAndroid.logEvent(1 GH_World 1 - 0 GEOH Level started/google)", "FlurryAndroid.logEvent(2 GH_World 2 - 110 GEOH Level started/google)" }, Calls("FlurryAndroid.logEvent"));
+		Assert.Equal(new[] { "FlurryAndroid.logEvent(2 GH_World 2 - 110 GEOH Level started/google)", "FlurryAndroid.logEvent(2 GH_World 2 - 110 GEOH Level started/google)" }, Calls("FlurryAndroid.logEvent"));
 	}
 
 	[Fact]

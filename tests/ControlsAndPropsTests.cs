@@ -63,7 +63,7 @@ public class ControlsAndPropsTests
 		});
 		Input.SetAxis("Mouse X", 0.5f);
 		Input.SetAxis("Mouse Y", -0.25f);
-		TCKInput.SetAxis("steeringWheel", "Horizontal", 90);
+		TCKInput.SetAxis("steeringWheel", "Horizontal", 75);
 		Input.SetTouches(new Touch { phase = TouchPhase.Began, deltaPosition = new Vector2(100, 50) });
 		Host.Frame();
 		Assert.True(Kit.Logged("BEGAN TOUCH"));

@@ -58,10 +58,11 @@ public class LeprechaunPlayerTests
 		Host.Run(1);
 		Input.SetKey(KeyCode.D, false);
 		Assert.InRange(player.transform.position.x, 2.9f, 3.1f);
+		// Walking left stops at x = 0, less the one frame's step taken after the bound.
 		Input.SetKey(KeyCode.A, true);
-		Host.Run(1);
+		Host.Run(1.5f);
 		Input.SetKey(KeyCode.A, false);
-		Assert.InRange(player.transform.position.x, 0, 0.5f);
+		Assert.InRange(player.transform.position.x, -0.1f, 0);
 
 		Input.SetKey(KeyCode.Space, true);
 		Host.Frame();

@@ -89,8 +89,11 @@ public class LeprechaunWorldTests
 			fire.enemySmash = fire.star = Kit.Prefab("Smash");
 			imp = Kit.Solid("Imp", 6, 0, "Enemy", body: true).AddComponent<lep_Enemy2>();
 			imp.enemySmash = fire.enemySmash;
+			imp.lifes = 2;
 		});
 		Host.Frame();
+		imp.SendMessage("Attack");
+		Assert.True(imp.gameObject.activeSelf);
 		Assert.False(launcher.gameObject.activeSelf);
 		launcher.gameObject.SetActive(true);
 		launcher.Fire();
@@ -239,7 +242,7 @@ public class LeprechaunWorldTests
 		{
 			player = Leprechaun(0);
 			lake = Kit.Solid("Lake", 1, 0, trigger: true).AddComponent<water_L_Script>();
-			lake.spawnPoint = Kit.Obj("Shore", -5).transform;
+			lake.spawnPoint = Kit.Obj("Shore", 5).transform;
 			lake.puff = Kit.Obj("Puff");
 		});
 		Host.Run(0.1f);
@@ -247,8 +250,8 @@ public class LeprechaunWorldTests
 		Assert.False(player.gameObject.activeSelf);
 		Host.Run(1);
 		Assert.True(player.gameObject.activeSelf);
-		Assert.Equal(new Vector3(-5, 0, 0), player.transform.position);
-		Assert.Equal(new Vector3(-5, 0, 0), lake.puff.transform.position);
+		Assert.Equal(new Vector3(5, 0, 0), player.transform.position);
+		Assert.Equal(new Vector3(5, 0, 0), lake.puff.transform.position);
 		Assert.True(lake.puff.activeSelf);
 	}
 
@@ -453,5 +456,13 @@ public class LeprechaunWorldTests
 		store = Store();
 		Assert.True(store.weapon_1.IsEnabled);
 		Assert.False(store.weapon_1_Event.enabled || store.weapon_2.IsEnabled);
+
+		// A cheaper weapon bought after the rocket keeps the rocket's tier.
+		PlayerPrefs.SetInt("stars", 4500);
+		store = Store();
+		store.rocketFinalBuy();
+		store.sgunFinalBuy();
+		store.mgunFinalBuy();
+		Assert.Equal(3, PlayerPrefs.GetInt("Lep_WeaponIs"));
 	}
 }

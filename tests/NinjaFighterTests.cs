@@ -61,10 +61,12 @@ public class NinjaFighterTests
 	{
 		GameObject enemy = Kit.Solid("Enemy", x, 0, "Enemy");
 		enemy.transform.localScale = new Vector3(-1, 1, 1);
+		// EnemyAI first, so it updates before the fighter in each frame.
+		EnemyAI ai = enemy.AddComponent<EnemyAI>();
 		dynamic fighter = enemy.AddComponent<T>();
 		fighter.anim = enemy.AddComponent<Animator>();
 		fighter.enemy = fighter.theEnemy = enemy;
-		fighter.enemyAI = enemy.AddComponent<EnemyAI>();
+		fighter.enemyAI = ai;
 		GameObject fist = Child("Fist", enemy, x - 1, 0);
 		fist.tag = "EBParts";
 		fighter.fist_L = fighter.fist_R = fighter.foot = fist.AddComponent<BoxCollider2D>();
@@ -316,7 +318,9 @@ public class NinjaFighterTests
 		Assert.True(enemy.enemyAI.cantMove);
 		Assert.False(enemy.flipper.activeSelf);
 		Assert.NotNull(GameObject.Find("Dust(Clone)"));
+		int attacks = Triggers(enemy.anim, "Attack");
 		Host.Frame();
+		Assert.Equal(attacks, Triggers(enemy.anim, "Attack"));
 		Assert.False(enemy.fist_L.enabled);
 		Assert.Equal(1, Triggers(enemy.anim, "KO") + Triggers(enemy.anim, "KO2"));
 	}

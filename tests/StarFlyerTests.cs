@@ -335,6 +335,7 @@ public class StarFlyerTests
 		Assert.True(shop.wbtn2.IsEnabled);
 		Assert.False(shop.world2.enabled);
 		Assert.True(shop.starBurst_UI.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("worldNumIs"));
 		Host.Run(2.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("worldNumIs"));
 		Assert.False(shop.messagePanel.IsVisible);

@@ -136,21 +136,23 @@ public class StompRunnerAndLibraryTests
 	}
 
 	[Fact]
-	public void FlySwoopsDownThenUpThenStops()
+	public void FlySwoopsOneCycleAtATimeWhileThePlayerStaysBelowThenStops()
 	{
 		Rigidbody2D fly = null;
 		Host.Build(() =>
 		{
 			fly = Kit.Solid("Fly", 0, 0, "Untagged", true, true).GetComponent<Rigidbody2D>();
 			fly.gameObject.AddComponent<Fly_Enemy>();
-			Kit.Solid("Player", 0, 0, "Player");
+			Kit.Solid("Player", 0, 0, "Player").GetComponent<BoxCollider2D>().size = new Vector2(1, 20);
 		});
 		Host.Run(0.04f);
 		Assert.Equal(-2, fly.velocity.y);
-		fly.transform.position = new Vector3(0, 5, 0);
 		Host.Run(1.1f);
 		Assert.Equal(2, fly.velocity.y);
 		Host.Run(1);
+		Assert.Equal(-2, fly.velocity.y);
+		fly.transform.position = new Vector3(0, 50, 0);
+		Host.Run(2.1f);
 		Assert.Equal(Vector2.zero, fly.velocity);
 	}
 
@@ -164,11 +166,11 @@ public class StompRunnerAndLibraryTests
 		lep_Mover player = null;
 		Host.Build(() =>
 		{
-			player = StompPlayer(-10, 0);
+			player = StompPlayer(10, 0);
 			health = Kit.Ui<dfSlider>("EnemyHealth");
 			health.tag = "EnemyHealth";
 			health.IsVisible = false;
-			trigger = Kit.Solid("BossTrigger", -10, 0, "Untagged", true).AddComponent<BossTrigger>();
+			trigger = Kit.Solid("BossTrigger", 10, 0, "Untagged", true).AddComponent<BossTrigger>();
 			GameObject bossObject = Kit.Solid("Boss", 0, 0, "Untagged", true);
 			boss = bossObject.AddComponent<BossFlyer>();
 			boss.life = 2;
@@ -251,9 +253,9 @@ public class StompRunnerAndLibraryTests
 	static J_Player Runner()
 	{
 		GameObject player = Kit.Solid("Runner", 0, 1, "Player", false, true);
-		// The first MonoBehaviour is the spin that J_Player turns on for a jump.
-		player.AddComponent<SpinObject>().gameobject = player;
 		J_Player runner = player.AddComponent<J_Player>();
+		// The spin that J_Player turns on for a jump, after it on the object.
+		player.AddComponent<SpinObject>().gameobject = player;
 		runner.runSpeed = 2;
 		runner.startingPoint = new GameObject("start");
 		runner.playerSprite = new GameObject("sprite");
@@ -449,6 +451,7 @@ public class StompRunnerAndLibraryTests
 		TCKInput.SetButton("attackButton", true);
 		Host.Frame();
 		TCKInput.SetButton("attackButton", false);
+		Host.Frame();
 		Assert.True(player.firstPunch);
 		Assert.True(player.fist_L.enabled);
 		Host.Run(1.1f);
@@ -456,11 +459,13 @@ public class StompRunnerAndLibraryTests
 		TCKInput.SetButton("attackButton", true);
 		Host.Frame();
 		TCKInput.SetButton("attackButton", false);
+		Host.Frame();
 		Assert.True(player.fist_R.enabled && player.kick);
 		// The kick zeroes the timer, so the same frame's Update ends the combo.
 		TCKInput.SetButton("attackButton", true);
 		Host.Frame();
 		TCKInput.SetButton("attackButton", false);
+		Host.Frame();
 		Assert.Contains("Kick", player.ninjaAnim.triggers);
 		Assert.False(player.firstPunch || player.fist_L.enabled || player.fist_R.enabled || player.foot.enabled);
 

@@ -157,6 +157,7 @@ public class BuyWorld : MonoBehaviour {
 			
 			if(worldNum == 0 && !buying)
 			{
+				PlayerPrefs.SetInt("worldNumIs", worldNum + 1);
 				stage2Unlocker();
 				buying = true;
 			}
@@ -169,7 +170,7 @@ public class BuyWorld : MonoBehaviour {
 			Invoke("messageUpdate", 2f);
 		}
 		
-		if(PlayerPrefs.GetInt("stars") > 90 && PlayerPrefs.GetInt("finishedWorld")== 0 && !buying)
+		if(PlayerPrefs.GetInt("stars") >= 90 && PlayerPrefs.GetInt("finishedWorld")== 0 && !buying)
 		{
 			print("NOT ENOUGH LVELS PAST");
 			messagePanel2.IsVisible = true;
@@ -198,6 +199,7 @@ public class BuyWorld : MonoBehaviour {
 			
 			if(worldNum == 1 && !buying)
 			{
+				PlayerPrefs.SetInt("worldNumIs", worldNum + 1);
 				print ("Unlocking world 2");
 				buying = true;
 				stage3Unlocker();
@@ -211,7 +213,7 @@ public class BuyWorld : MonoBehaviour {
 			Invoke("messageUpdate", 2f);
 		}
 		
-		if(PlayerPrefs.GetInt("stars") > 150 && PlayerPrefs.GetInt("finishedWorld")== 1 && !buying)
+		if(PlayerPrefs.GetInt("stars") >= 150 && PlayerPrefs.GetInt("finishedWorld")== 1 && !buying)
 		{
 			print("NOT ENOUGH LVELS PAST");
 			messagePanel2.IsVisible = true;
@@ -238,6 +240,7 @@ public class BuyWorld : MonoBehaviour {
 			
 			if(worldNum == 2 && !buying)
 			{
+				PlayerPrefs.SetInt("worldNumIs", worldNum + 1);
 				buying = true;
 				stage4Unlocker();
 			}
@@ -250,7 +253,7 @@ public class BuyWorld : MonoBehaviour {
 			Invoke("messageUpdate", 2f);
 		}
 		
-		if(PlayerPrefs.GetInt("stars") > 300 && PlayerPrefs.GetInt("finishedWorld")== 2 && !buying)
+		if(PlayerPrefs.GetInt("stars") >= 300 && PlayerPrefs.GetInt("finishedWorld")== 2 && !buying)
 		{
 			print("NOT ENOUGH LVELS PAST");
 			messagePanel2.IsVisible = true;
@@ -280,6 +283,7 @@ public class BuyWorld : MonoBehaviour {
 			
 			if(worldNum == 3 && !buying)
 			{
+				PlayerPrefs.SetInt("worldNumIs", worldNum + 1);
 				buying = true;
 				stage5Unlocker();
 			}
@@ -292,7 +296,7 @@ public class BuyWorld : MonoBehaviour {
 			Invoke("messageUpdate", 2f);
 		}
 		
-		if(PlayerPrefs.GetInt("stars") > 500 && PlayerPrefs.GetInt("finishedWorld")== 3 && !buying)
+		if(PlayerPrefs.GetInt("stars") >= 500 && PlayerPrefs.GetInt("finishedWorld")== 3 && !buying)
 		{
 			print("NOT ENOUGH LVELS PAST");
 			messagePanel2.IsVisible = true;
@@ -322,6 +326,7 @@ public class BuyWorld : MonoBehaviour {
 			Invoke("deactivateStarBurst", 7f);
 			if(worldNum == 4 && !buying)
 			{
+				PlayerPrefs.SetInt("worldNumIs", worldNum + 1);
 				buying = true;
 				stage6Unlocker();
 			}
@@ -334,7 +339,7 @@ public class BuyWorld : MonoBehaviour {
 			Invoke("messageUpdate", 2f);
 		}
 		
-		if(PlayerPrefs.GetInt("stars") > 800 && PlayerPrefs.GetInt("finishedWorld")== 4 && !buying)
+		if(PlayerPrefs.GetInt("stars") >= 800 && PlayerPrefs.GetInt("finishedWorld")== 4 && !buying)
 		{
 			print("NOT ENOUGH LVELS PAST");
 			messagePanel2.IsVisible = true;

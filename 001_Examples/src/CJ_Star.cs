@@ -34,5 +34,6 @@ public class CJ_Star : MonoBehaviour {
 	{
 		thisRend.enabled = true;
 		gameObject.GetComponent<Collider2D>().enabled = true;
+		gameObject.SetActive(true);
 	}
 }

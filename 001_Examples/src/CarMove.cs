@@ -20,9 +20,10 @@ public class CarMove : MonoBehaviour
 		
 		float d = TouchControlsKit.TCKInput.GetAxis("moveJoystick", "Vertical") + Input.GetAxis("Vertical");
 		// Steering applies only while throttle input is nonzero, so the car cannot spin in place.
+		// Full input turns 60 degrees per second, independent of frame rate.
 		if (d != 0)
 		{
-		transform.Rotate(0, turn, 0);
+		transform.Rotate(0, turn * 60 * Time.deltaTime, 0);
 		}
 		
 		//Drive

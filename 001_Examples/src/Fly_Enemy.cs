@@ -30,7 +30,7 @@ public class Fly_Enemy : MonoBehaviour {
 
 	void OnTriggerStay2D (Collider2D col)
 	{
-		if(col.GetComponent<Collider2D>().tag == "Player")
+		if(col.GetComponent<Collider2D>().tag == "Player" && !swooping && !swoopingUp)
 		{
 			swoop();
 		}

@@ -56,7 +56,7 @@ public class J_Player : MonoBehaviour
 
         rotZ = playerSprite.transform.rotation.z;
 
-        spinScript = GetComponent<MonoBehaviour>();
+        spinScript = GetComponent<SpinObject>();
 
         CBPersistentObject = GameObject.Find("ChartboostPersistentObject");
 

@@ -325,12 +325,12 @@ public class MenuScript : MonoBehaviour
 
     public void pageFWD()
     {
-        pageLabel.Text = " 1 of 2";
+        pageLabel.Text = "2 of 2";
     }
 
     public void pageBack()
     {
-        pageLabel.Text = "2 of 2";
+        pageLabel.Text = " 1 of 2";
     }
 
     public void storePanelOff()

@@ -65,9 +65,9 @@ public class NinjaHit : MonoBehaviour {
 				enemyAI.cantMove = false;
 			}
 		
-		// Every step in range re-enables hitboxes and schedules a disable 1 s later; leaving range
-		// disables them at once.
-		if (enemyAI.inRange)
+		// Every step in range while alive re-enables hitboxes and schedules a disable 1 s later;
+		// leaving range disables them at once.
+		if (enemyAI.inRange && isDead == false)
 		{
 			anim.SetTrigger("Attack");
 			CanHurt();

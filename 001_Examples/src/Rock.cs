@@ -22,6 +22,7 @@ public class Rock : MonoBehaviour
 			force.y = 1f;
 			print ("Y Limit");
 		}
+		rig.velocity = force;
 	}
 	void OnTriggerStay2D(Collider2D col)
 	{

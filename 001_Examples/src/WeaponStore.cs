@@ -85,7 +85,7 @@ public dfPanel storePanel;
 		// Example: 1200 stars become 700.
 		stars -= 500;
 		PlayerPrefs.SetInt("stars", stars);
-		PlayerPrefs.SetInt ("Lep_WeaponIs", 1);
+		PlayerPrefs.SetInt ("Lep_WeaponIs", Mathf.Max (1, PlayerPrefs.GetInt ("Lep_WeaponIs")));
 		weapon_1_Event.enabled = false;
 		weapon_1.IsEnabled = true;
 		buttonsOff ();
@@ -93,7 +93,7 @@ public dfPanel storePanel;
 	public void mgunFinalBuy(){
 		stars -= 1000;
 		PlayerPrefs.SetInt("stars", stars);
-		PlayerPrefs.SetInt ("Lep_WeaponIs", 2);
+		PlayerPrefs.SetInt ("Lep_WeaponIs", Mathf.Max (2, PlayerPrefs.GetInt ("Lep_WeaponIs")));
 		weapon_2_Event.enabled = false;
 		weapon_2.IsEnabled = true;
 		buttonsOff ();

@@ -15,6 +15,7 @@ public class flurryGH : MonoBehaviour {
 	void OnEnable (){
 		lockerGH = false;
 		FlurryPersistentObject = GameObject.Find("FlurryPersistantObject");
+		Update();
 		Flurry_SceneHasStarted();
 	}
 

@@ -8,7 +8,7 @@ public class lep_Enemy2 : MonoBehaviour {
 
 
 	public void Attack(){
-		if (lifes > 0){
+		if (lifes <= 1){
 			Instantiate(enemySmash, transform.position, transform.rotation);
 			gameObject.SetActive(false);
 	

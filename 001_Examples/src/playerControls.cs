@@ -114,9 +114,9 @@ public class playerControls : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.G))
         {
             GO_Panel.IsVisible = true;
+            GO_Panel.enabled = true;
+            GO_Panel.SendMessage("fadeOut");
         }
-        GO_Panel.enabled = true;
-        GO_Panel.SendMessage("fadeOut");
 
         //crash points!
         if (gameObject.transform.position.x < -6.5)

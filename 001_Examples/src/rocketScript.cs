@@ -11,6 +11,7 @@ public class rocketScript : MonoBehaviour {
 
     void OnEnable()
     {
+        if (bullets != null) return;
         bullets = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {

@@ -12,6 +12,7 @@ public class sGunScript : MonoBehaviour {
 	
 	void OnEnable()
 	{
+		if (bullets != null) return;
 		bullets = new List<GameObject>();
 		for(int i = 0; i < pooledAmount; i++)
 		{

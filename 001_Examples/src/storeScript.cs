@@ -144,8 +144,8 @@ public class storeScript : MonoBehaviour {
 				PlayerPrefs.SetInt("hasWeapon1", 1);
 				print("has bought Dual shuriken");
 				
-				// A purchase shows the new weapon as selected and turns any other owned weapons
-				// back to "bought".
+				// A purchase selects the new weapon on the player and turns any other owned
+				// weapons back to "bought".
 				selected.IsVisible = true;
 				selectedLabel_1.IsVisible = true;
 				notBoughtLabel_1.IsVisible = false;
@@ -165,6 +165,7 @@ public class storeScript : MonoBehaviour {
 				buyPanel_1.IsEnabled = false;
 				buyPanel_1.IsVisible = false;
 				
+				SelectWeapon1();
 				Invoke("HideSelected", 1f);
 			}
 			else if(Stars < prices[0]){
@@ -209,6 +210,7 @@ public class storeScript : MonoBehaviour {
 				buyPanel_2.IsVisible = false;
 				
 				
+				SelectWeapon2();
 				Invoke("HideSelected", 1f);
 			}
 			else if(Stars < prices[1]){
@@ -252,6 +254,7 @@ public class storeScript : MonoBehaviour {
 				buyPanel_3.IsVisible = false;
 				
 				
+				SelectWeapon3();
 				Invoke("HideSelected", 1f);
 				
 			}

@@ -4,8 +4,8 @@ using TouchControlsKit;
 namespace Examples
 {
     /// <summary>
-    /// Movement, jump and a punch, punch, kick combo. Jump input is collected in Update and applied
-    /// to the Rigidbody2D in FixedUpdate.
+    /// Movement, jump and a punch, punch, kick combo. Jump and attack input are collected in Update
+    /// and applied to the Rigidbody2D in FixedUpdate.
     /// </summary>
     public class TwoDPlayerControl : MonoBehaviour
     {
@@ -13,6 +13,7 @@ namespace Examples
         public float maxSpeed = 5f;
         public bool facingRight = true;
         public bool jump = false;
+        public bool attack = false;
         public float jumpForce = 1000f;
 
         private Transform groundCheck; //проверка земли, на котрой будет стоять персонаж
@@ -82,6 +83,11 @@ namespace Examples
                 // next physics step.
                 jump = true; //персонаж готов прыгать
             }
+
+            if (TCKInput.GetButtonDown("attackButton"))
+            {
+                attack = true;
+            }
         }
 
         //счетчик физических кадров, для изменения скорости бегом и атаки в движении
@@ -139,8 +145,9 @@ namespace Examples
             }
 
             //условие которое позволяет совершить атаку при нажатии на кнопку
-            if (TCKInput.GetButtonDown("attackButton"))
+            if (attack)
             {
+                attack = false;
                 if (!firstPunch)
                 //условие если firstPunch ложь то выполнить триггер удара Punch,также активируются кававерка,дальше перемнную удара равно тру, переместить наши кававерка на velocity.x и включить левый коллайдер
                 {
