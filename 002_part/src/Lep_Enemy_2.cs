@@ -44,15 +44,13 @@ public class Lep_Enemy_2 : MonoBehaviour
 	   if (transform.position.x <= Xpos - maxAmount){
 		   max = true;
 		   float y = 0;
-			Quaternion rot = spriteIMG.transform.rotation;
-			rot = Quaternion.Euler(0, y, 0);
+			Quaternion rot = Quaternion.Euler(0, y, 0);
 			spriteIMG.transform.rotation = rot;
 		   }
 		else if (transform.position.x >= Xpos){
 			max = false;
 			float y = -180;
-			Quaternion rot = spriteIMG.transform.rotation;
-			rot = Quaternion.Euler(0, y, 0);
+			Quaternion rot = Quaternion.Euler(0, y, 0);
 			spriteIMG.transform.rotation = rot;
 			}
 	    }
