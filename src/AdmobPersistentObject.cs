@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class AdmobPersistentObject : MonoBehaviour
 {
 	public  TextMesh debugText;
@@ -8,7 +7,7 @@ public class AdmobPersistentObject : MonoBehaviour
 	public float widthInches;
 	public float heightInches;
 	
-		public virtual void Start ()
+	public void Start ()
 	{
 		if( PlayerPrefs.GetString("appstore") == "noAds") return;
 
@@ -41,7 +40,7 @@ public class AdmobPersistentObject : MonoBehaviour
 
 	}
 	
-		public virtual void CreateAdBanner() {
+	public void CreateAdBanner() {
 		Debug.Log("################ admob CreateAdBanner() called");
 		if (PlayerPrefs.GetInt ("playerMadeAPurchase") == 1) return;
 

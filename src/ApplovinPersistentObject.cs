@@ -1,10 +1,9 @@
 using UnityEngine;
 
-[System.Serializable]
 public class ApplovinPersistentObject : MonoBehaviour
 {
 
-		public virtual void Start ()
+	public void Start ()
 	{
 		if( PlayerPrefs.GetString("appstore") == "noAds") return;
 		AppLovin.SetSdkKey(PlayerPrefs.GetString("appLovinSDKkey"));
@@ -12,7 +11,7 @@ public class ApplovinPersistentObject : MonoBehaviour
 	   
 	}
 
-		public virtual void ShowAd()
+	public void ShowAd()
 	{
 		Debug.Log("Applovin showAd() called");
 		if( PlayerPrefs.GetString("appstore") == "noAds") return;

@@ -1,19 +1,18 @@
 using UnityEngine;
 
-[System.Serializable]
 public class CamFollow2D : MonoBehaviour
 {
-		public float dampTime = 0.3f;
+	public float dampTime = 0.3f;
 	private Vector3 velocity = Vector3.zero;
 	public Transform target;
 
-		public virtual void Start ()
+	public void Start ()
 	{
 		target = GameObject.FindGameObjectWithTag("Player").transform;
 	   
 	}
 	
-		public virtual void Update ()
+	public void Update ()
 	{
 		if (target) {
 			Vector3 point = GetComponent<Camera>().WorldToViewportPoint(target.position);

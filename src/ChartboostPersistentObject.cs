@@ -1,10 +1,9 @@
 using UnityEngine;
 
-[System.Serializable]
 public class ChartboostPersistentObject : MonoBehaviour
 {
 
-		public virtual void Start ()
+	public void Start ()
 	{
 		if( PlayerPrefs.GetString("appstore") == "noAds") return;
 
@@ -18,19 +17,19 @@ public class ChartboostPersistentObject : MonoBehaviour
 	   
 	}
 	
-		public virtual void OnLevelWasLoaded(int level) {
+	public void OnLevelWasLoaded(int level) {
 		
 		if( PlayerPrefs.GetString("appstore") == "noAds") return;
 		ChartboostAndroid.cacheInterstitial("GameOver");
 		
 	}
 	
-		public virtual void ShowChartboostAd()
+	public void ShowChartboostAd()
 	{ 
 		Invoke("ShowChartboostAd_invoked", 1);
 	}
 	
-		public virtual void ShowChartboostAd_invoked()
+	public void ShowChartboostAd_invoked()
 	{
 		
 		if( PlayerPrefs.GetString("appstore") == "noAds") return;

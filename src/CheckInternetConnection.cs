@@ -1,17 +1,16 @@
 using UnityEngine;
 
-[System.Serializable]
 public class CheckInternetConnection : MonoBehaviour
 {
-		public NetworkReachability internetReachability;
-		public int checkInterval = 3;
+	public NetworkReachability internetReachability;
+	public int checkInterval = 3;
 
-		public virtual void Start ()
+	public void Start ()
 	{
 	   InvokeRepeating("CheckInternet",0.1f,checkInterval);
 	}
 	
-		public virtual void CheckInternet ()
+	public void CheckInternet ()
 	{
 		internetReachability = Application.internetReachability;
 		Debug.Log("Network: "+ internetReachability);

@@ -1,15 +1,14 @@
 using UnityEngine;
 
-[System.Serializable]
 public class CloudMaster : MonoBehaviour
 {
 
-		public GameObject[] clouds;
-		public Transform cloudSpawnPoint;
-		public float spawnTime;
-		public bool isStoped;
+	public GameObject[] clouds;
+	public Transform cloudSpawnPoint;
+	public float spawnTime;
+	public bool isStoped;
 
-		public virtual void Update ()
+	public void Update ()
 	{
 		if(!isStoped){
 			spawnTime -= 1 * Time.deltaTime;
@@ -25,12 +24,12 @@ public class CloudMaster : MonoBehaviour
 		}
 	}
 	
-		public virtual void reSpawn ()
+	public void reSpawn ()
 	{
 		spawnTime = Random.Range(5,30);
 	}
 	
-		public virtual void OnTriggerEnter (Collider col)
+	public void OnTriggerEnter (Collider col)
 	{
 		if(col.GetComponent<Collider>().tag == "Cloud")
 		{

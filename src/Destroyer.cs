@@ -1,11 +1,10 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Destroyer : MonoBehaviour
 {
-		public int time = 1;
+	public int time = 1;
 	
-		public virtual void Update ()
+	public void Update ()
 	{
 		Destroy(gameObject, time);	
 	}

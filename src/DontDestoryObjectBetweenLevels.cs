@@ -1,9 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class DontDestoryObjectBetweenLevels : MonoBehaviour
 {
-		public virtual void Awake ()
+	public void Awake ()
 	{
 		DontDestroyOnLoad(this.transform.gameObject);
 	}

@@ -1,24 +1,23 @@
 using UnityEngine;
 
-[System.Serializable]
 public class EnemyMover : MonoBehaviour
 {
 	private float Xpos;
 	private float Ypos;
 	private bool max = false;
-		public bool Vert = false;
-		public bool Horz = false;
-		public float maxAmount;
-		public float step;
+	public bool Vert = false;
+	public bool Horz = false;
+	public float maxAmount;
+	public float step;
 
-		public virtual void Start ()
+	public void Start ()
 	{
 		Xpos = this.transform.position.x;
 		Ypos = this.transform.position.y;
 	   
 	}
 	
-		public virtual void FixedUpdate ()
+	public void FixedUpdate ()
 	{
 	    if (Vert){
 	    if (transform.position.y >= Ypos + maxAmount) max = true;

@@ -3,11 +3,10 @@ using UnityEngine;
 // persistent object to keep flurry logging up and going from the beginning to the end.
 //for onApplicationPause(bool isPaused) using opened sessions can only cause problems
 
-[System.Serializable]
 public class FlurryPersistantObject : MonoBehaviour
 {
 
-		public virtual void Start ()
+	public void Start ()
 	{
 		Debug.Log ("###############Start() called in FlurryAndroidPersistentObject.js");
 		DontDestroyOnLoad (this.gameObject);
@@ -21,7 +20,7 @@ public class FlurryPersistantObject : MonoBehaviour
 	   
 	}
 	
-		public virtual void OnApplicationPause (bool pause)
+	public void OnApplicationPause (bool pause)
 	{
 		bool isPaused = true;
 		Debug.Log ("###############OnApplicationPause() called in FlurryAndroidPersistentObject.js. Game paused = " + pause);
@@ -34,13 +33,13 @@ public class FlurryPersistantObject : MonoBehaviour
 				FlurryAndroid.onStartSession (PlayerPrefs.GetString ("flurry_amazonID"), false, false);
 		}
 	}
-		public virtual void OnApplicationQuit ()
+	public void OnApplicationQuit ()
 	{
 		Debug.Log ("###############OnApplicationQuit() called in FlurryAndroidPersistentObject.js - FlurryAndroid.onEndSession(); called");
 		FlurryAndroid.onEndSession ();
 	}
 	
-		public virtual void TrackEvent (string eventNameIN)
+	public void TrackEvent (string eventNameIN)
 	{
 		if (PlayerPrefs.GetString ("appstore") == "google")
 			FlurryAndroid.logEvent (eventNameIN + PlayerPrefs.GetString ("flurry_googlePlayID"));

@@ -2,27 +2,26 @@ using UnityEngine;
 
 // should be run at the start of the application only - will save all the global variables and settings to PlayerPrefs
 
-[System.Serializable]
 public class GlobalSettingsAndVariables : MonoBehaviour
 {
 		
-		public AppStores appstore;
+	public AppStores appstore;
 
-		public string googlePlay_admobID;
-		public string ios_admobID;
+	public string googlePlay_admobID;
+	public string ios_admobID;
 
-		public string  googlePlay_chartboostID;
-		public string  googlePlay_chartboostAppSignature;
-		public string  amazon_chartboostID;
-		public string  amazon_chartboostAppSignature;
-		public string  ios_chartboostID;
-		public string  ios_chartboostAppSignature;
+	public string  googlePlay_chartboostID;
+	public string  googlePlay_chartboostAppSignature;
+	public string  amazon_chartboostID;
+	public string  amazon_chartboostAppSignature;
+	public string  ios_chartboostID;
+	public string  ios_chartboostAppSignature;
 		
-		public string appLovinSDKkey;
+	public string appLovinSDKkey;
 		
-		public string amazon_amazonAdsID;
+	public string amazon_amazonAdsID;
 		
-		public string moreGamesPage_googlePlay = string.Empty;
+	public string moreGamesPage_googlePlay = string.Empty;
 	public string moreGamesPage_amazon = string.Empty;
 	public string moreGamesPage_ios = string.Empty;
 	
@@ -38,7 +37,7 @@ public class GlobalSettingsAndVariables : MonoBehaviour
 	public int numberOfTimesNeededToPlayForRateGameToAppear = 15;
 
 
-		public virtual void Awake ()
+	public void Awake ()
 	{
 		PlayerPrefs.SetString ("appstore", appstore.ToString());
 		Debug.Log(PlayerPrefs.GetString ("appstore"));

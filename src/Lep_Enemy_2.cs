@@ -1,26 +1,25 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Lep_Enemy_2 : MonoBehaviour
 {
 	private float Xpos;
 	private float Ypos;
 	private bool max = false;
-		public bool Vert = false;
-		public bool Horz = false;
-		public float maxAmount;
-		public float step;
-		public SpriteRenderer spriteIMG;
-		public GameObject enemy;
+	public bool Vert = false;
+	public bool Horz = false;
+	public float maxAmount;
+	public float step;
+	public SpriteRenderer spriteIMG;
+	public GameObject enemy;
 
-		public virtual void Start ()
+	public void Start ()
 	{
 		Xpos = this.transform.position.x;
 		Ypos = this.transform.position.y;
 	   
 	}
 	
-		public virtual void FixedUpdate ()
+	public void FixedUpdate ()
 	{
 	    if (Vert){
 	    if (transform.position.y <= Ypos - maxAmount) max = true;

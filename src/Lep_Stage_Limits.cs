@@ -1,24 +1,23 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Lep_Stage_Limits : MonoBehaviour
 {
-		public bool stage_01 = false;
-		public bool stage_04 = false;
-		public bool stage_06 = false;
-		public bool stage_11 = false;
-		public bool stage_19 = false;
-		public bool stage_20 = false;
+	public bool stage_01 = false;
+	public bool stage_04 = false;
+	public bool stage_06 = false;
+	public bool stage_11 = false;
+	public bool stage_19 = false;
+	public bool stage_20 = false;
 		
-		public float stageEnd_01 = 12;
-		public float stageEnd_04 = 18;
-		public float stageEnd_06 = 24;
-		public float stageEnd_11 = 35;
-		public float stageEnd_19 = 45;
-		public float stageEnd_20 = 50;
+	public float stageEnd_01 = 12;
+	public float stageEnd_04 = 18;
+	public float stageEnd_06 = 24;
+	public float stageEnd_11 = 35;
+	public float stageEnd_19 = 45;
+	public float stageEnd_20 = 50;
 	
 
-		public virtual void Update ()
+	public void Update ()
 	{
 		if (stage_01){
 	    if (transform.position.x <= -2){ 

@@ -1,11 +1,10 @@
 using UnityEngine;
 
-[System.Serializable]
 public class LogoScene : MonoBehaviour
 {
-		public GameObject dearPlayers;
+	public GameObject dearPlayers;
 
-		public virtual void Start ()
+	public void Start ()
 	{
 		PlayerPrefs.SetInt ("firstTimePlayed", PlayerPrefs.GetInt ("firstTimePlayed") + 1);
 		if (PlayerPrefs.GetInt ("firstTimePlayed") == 1)
@@ -13,7 +12,7 @@ public class LogoScene : MonoBehaviour
 		Invoke ("LoadNextScene", 4); 
 	}
 	
-		public virtual void LoadNextScene ()
+	public void LoadNextScene ()
 	{
 		Application.LoadLevel (Application.loadedLevel + 1);
 	}

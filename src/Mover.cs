@@ -1,11 +1,10 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Mover : MonoBehaviour
 {
-		public float speed = 0.1f;
+	public float speed = 0.1f;
 
-		public virtual void Update ()	
+	public void Update ()	
 	{
 	if (Input.touchCount > 0)
 	 {
