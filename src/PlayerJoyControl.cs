@@ -3,9 +3,6 @@ using UnityEngine;
 public class PlayerJoyControl : MonoBehaviour
 {
    public float speed = 10.0f;
-   public PlayerJoyControl() {
-    speed = 10f;
-}
    
    void Update()
    {

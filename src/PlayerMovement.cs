@@ -9,13 +9,10 @@ public class PlayerMovement : MonoBehaviour
 	public Transform startPoint;
 	public Vector3 initialPosition;
 	
-	public float maxMoveSpeed;
+	public float maxMoveSpeed = 37;
 	private float characterNewXPosition;
 	private float characterNewYPosition;
 	public Vector3 fingerDownOffSet;
-	public PlayerMovement() {
-		maxMoveSpeed = 37;
-	}
 	
 	void Awake()
 	{

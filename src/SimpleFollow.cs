@@ -4,19 +4,13 @@ public class SimpleFollow : MonoBehaviour
 {
    public Transform target;
    
-   public int moveSpeed;
-   public int rotationSpeed;
-   public float range;
-   public float range2;
+   public int moveSpeed = 3;
+   public int rotationSpeed = 3;
+   public float range = 10f;
+   public float range2 = 10f;
    public float stop;
    
    public Transform myTransform;
-   public SimpleFollow() {
-    moveSpeed = 3;
-    rotationSpeed = 3;
-    range = 10f;
-    range2 = 10f;
-}
    
    void Awake()
    {

@@ -8,8 +8,8 @@ public enum AppStores
 public class SpinObject : MonoBehaviour 
 {
 	public GameObject gameobject;
-	public int speed;
-	public bool up;
+	public int speed = 25;
+	public bool up = true;
 	public bool down;
 	public bool left;
 	public bool right;
@@ -18,10 +18,6 @@ public class SpinObject : MonoBehaviour
 	
 	
 	 // Use this for initialization
-	public SpinObject() {
-    speed = 25;
-    up = true;
-}
    void Start () 
    {
       gameobject.transform.rotation = Quaternion.identity;//quaternion for zero rotation on a gameobject for relative rotation

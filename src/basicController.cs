@@ -9,10 +9,7 @@ public class basicController : MonoBehaviour
    public Transform target;
 	
    public bool locked;
-   public float speed;
-   public basicController() {
-    speed = 3f;
-}
+   public float speed = 3f;
    
    void Start () 
    {

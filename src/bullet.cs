@@ -2,10 +2,7 @@ using UnityEngine;
  
  public class bullet : MonoBehaviour {
      
-      public float speed;
-	public bullet() {
-    speed = 1f;
-}
+      public float speed = 1f;
      
      // Use this for initialization
      void Start () {

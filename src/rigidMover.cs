@@ -3,13 +3,10 @@ using UnityEngine;
 public class rigidMover : MonoBehaviour 
 {
 	
-	public float speed;
+	public float speed = 150;
 	
 	
 	// Use this for initialization
-	public rigidMover() {
-    speed = 150;
-}
 	void Start () 
 	{
 	
