@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum AppStores
-{
-	google,amazon,ios,slideme,opera,samsung,mobango,noAds
-}
-
 public class SpinObject : MonoBehaviour 
 {
 	public GameObject gameobject;

@@ -1,0 +1,4 @@
+public enum AppStores
+{
+	google,amazon,ios,slideme,opera,samsung,mobango,noAds
+}
