@@ -25,8 +25,8 @@ public class AdmobPersistentObject : MonoBehaviour
 		float ScaledDensity = displayMetricsObject.Get<float>("scaledDensity");
 		float xdpi = displayMetricsObject.Get<float>("xdpi");
 		float ydpi = displayMetricsObject.Get<float>("ydpi");
-		widthInches = (float)WidthPixelsUsed / xdpi;
-		heightInches = (float)HeightPixelsUsed / ydpi;
+		widthInches = WidthPixelsUsed / xdpi;
+		heightInches = HeightPixelsUsed / ydpi;
 		debugText.text = "android.util.DisplayMetrics" + '\n' + "Density: " + Density +
 			'\n' + "DensityDPI: " + DensityDPI + '\n' +
 				"HeightPixels: " + HeightPixelsUsed + '\n' +

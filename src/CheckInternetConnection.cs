@@ -14,10 +14,10 @@ public class CheckInternetConnection : MonoBehaviour
 	{
 		internetReachability = Application.internetReachability;
 		Debug.Log("Network: "+ internetReachability);
-		if (internetReachability.ToString() == "NotReachable"){
+		if (internetReachability == NetworkReachability.NotReachable){
 			PlayerPrefs.SetInt("InternetConnection", 0);
 		}
-		else if (internetReachability.ToString() == "ReachableViaCarrierDataNetwork" || internetReachability.ToString() == "ReachableViaLocalAreaNetwork"){
+		else if (internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork || internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork){
 			PlayerPrefs.SetInt("InternetConnection", 1);
 		}
 	}

@@ -13,9 +13,9 @@ public class CloudMaster : MonoBehaviour
 		if(!isStoped){
 			spawnTime -= 1 * Time.deltaTime;
 			if(spawnTime <= 0){
-				int i = Random.Range(1,3);
+				int height = Random.Range(1,3);
 				Vector3 spawnPos = this.cloudSpawnPoint.transform.position;
-				spawnPos.y = i;
+				spawnPos.y = height;
 				this.cloudSpawnPoint.transform.position = spawnPos;
 				spawnTime = 0;
 				reSpawn();

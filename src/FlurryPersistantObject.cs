@@ -22,9 +22,8 @@ public class FlurryPersistantObject : MonoBehaviour
 	
 	public void OnApplicationPause (bool pause)
 	{
-		bool isPaused = true;
 		Debug.Log ("###############OnApplicationPause() called in FlurryAndroidPersistentObject.js. Game paused = " + pause);
-		if (pause == isPaused) {
+		if (pause) {
 			FlurryAndroid.onEndSession ();
 		} else {
 			if (PlayerPrefs.GetString ("appstore") == "google")

@@ -42,15 +42,11 @@ public class Lep_Enemy_2 : MonoBehaviour
 		if (Horz){
 	   if (transform.position.x <= Xpos - maxAmount){
 		   max = true;
-		   float y = 0;
-			Quaternion rot = Quaternion.Euler(0, y, 0);
-			spriteIMG.transform.rotation = rot;
+			spriteIMG.transform.rotation = Quaternion.Euler(0, 0, 0);
 		   }
 		else if (transform.position.x >= Xpos){
 			max = false;
-			float y = -180;
-			Quaternion rot = Quaternion.Euler(0, y, 0);
-			spriteIMG.transform.rotation = rot;
+			spriteIMG.transform.rotation = Quaternion.Euler(0, -180, 0);
 			}
 	    }
 	    
