@@ -72,7 +72,7 @@ public class Bat_Enemy : MonoBehaviour {
 			GetComponent<Rigidbody2D>().velocity = new Vector2 (0, 0);
 			GetComponent<Rigidbody2D>().gravityScale = 1;
 			gameObject.layer = 8;
-			GameObject newCoins = (GameObject)Instantiate (coins, transform.position, transform.rotation);
+			GameObject newCoins = Instantiate (coins, transform.position, transform.rotation);
 			newCoins.transform.parent = null;
 			GetComponent<Rigidbody2D>().fixedAngle = false;
 			int newTotalStars = PlayerPrefs.GetInt ("stars");

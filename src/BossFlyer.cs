@@ -62,7 +62,7 @@ public class BossFlyer : MonoBehaviour {
 		Instantiate (deadFly, transform.position, transform.rotation);
 		Instantiate (dropObject, transform.position, transform.rotation);
 		Instantiate (splat, transform.position, transform.rotation);
-		GameObject newCoins = (GameObject)Instantiate (coins, transform.position, transform.rotation);
+		GameObject newCoins = Instantiate (coins, transform.position, transform.rotation);
 		newCoins.transform.parent = null;
 		int newTotalStars = PlayerPrefs.GetInt ("stars");
 		newTotalStars += Random.Range (1, 5);

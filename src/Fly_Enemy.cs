@@ -67,7 +67,7 @@ public class Fly_Enemy : MonoBehaviour {
 	void Attack ()
 	{
 		Instantiate(deadFly, transform.position, transform.rotation);
-	GameObject temp = (GameObject)Instantiate(coins,transform.position,transform.rotation);
+	GameObject temp = Instantiate(coins,transform.position,transform.rotation);
 		temp.transform.parent = null;
 		int totalCoins = PlayerPrefs.GetInt ("stars");
 		// Integer Random.Range excludes its upper bound, so this adds 1 to 4 stars.

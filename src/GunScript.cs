@@ -18,7 +18,7 @@ public class GunScript : MonoBehaviour {
 
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(bullet);
+            GameObject obj = Instantiate(bullet);
             obj.SetActive(false);
             bullets.Add(obj);
         }

@@ -27,7 +27,7 @@ public class Slug_Enemy : MonoBehaviour {
 		
 		life -= 1;
 		
-		GameObject smash = (GameObject)Instantiate(enemySmash, transform.position, transform.rotation);
+		GameObject smash = Instantiate(enemySmash, transform.position, transform.rotation);
 		smash.transform.parent = null;
 
 		AudioSource.PlayClipAtPoint(hitSound, transform.position);
@@ -54,7 +54,7 @@ public class Slug_Enemy : MonoBehaviour {
 			AudioSource.PlayClipAtPoint(starSound, transform.position);
 
 		
-			GameObject c = (GameObject)Instantiate (coins, transform.position, transform.rotation);
+			GameObject c = Instantiate (coins, transform.position, transform.rotation);
 			
 			c.transform.parent = null;
 		
@@ -78,7 +78,7 @@ public class Slug_Enemy : MonoBehaviour {
 	public void TopAttack (){
 		life = 0;
 		
-		GameObject smash = (GameObject)Instantiate(enemySmash, transform.position, transform.rotation);
+		GameObject smash = Instantiate(enemySmash, transform.position, transform.rotation);
 		smash.transform.parent = null;
 		
 		AudioSource.PlayClipAtPoint(hitSound, transform.position);
@@ -95,7 +95,7 @@ public class Slug_Enemy : MonoBehaviour {
 			gameScore += Random.Range(1, 5);
 			PlayerPrefs.SetInt("stars", gameScore);
 
-			GameObject c = (GameObject)Instantiate (coins, transform.position, transform.rotation);
+			GameObject c = Instantiate (coins, transform.position, transform.rotation);
 			c.transform.parent = null;
 			AudioSource.PlayClipAtPoint(starSound, transform.position);
 			

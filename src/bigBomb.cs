@@ -81,7 +81,7 @@ public class bigBomb : MonoBehaviour {
 		 explosion.SetActive(true);
 		 
 		
-		 GameObject originalCStarted = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+		 GameObject originalCStarted = Instantiate(explosion, transform.position, transform.rotation);
 		 // The unparented copy stays where it spawned as the bomb moves.
 		 originalCStarted.transform.parent = null;	
 		

@@ -23,7 +23,7 @@ public class crateBreak : MonoBehaviour {
 			AudioSource.PlayClipAtPoint(hitSound, transform.position);
 			
 			if(life <= 0){
-				GameObject newSmoke = (GameObject) Instantiate(smoke, transform.position,transform.rotation);
+				GameObject newSmoke = Instantiate(smoke, transform.position,transform.rotation);
 				newSmoke.transform.parent = null;
 				AudioSource.PlayClipAtPoint(smashSound, transform.position);
 				gameObject.SetActive(false);

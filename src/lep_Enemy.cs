@@ -11,11 +11,11 @@ public class lep_Enemy : MonoBehaviour {
 
 	public void Attack(){
 		life--;
-		GameObject enemySmash2 = (GameObject) Instantiate(enemySmash, transform.position, transform.rotation);
+		GameObject enemySmash2 = Instantiate(enemySmash, transform.position, transform.rotation);
 		AudioSource.PlayClipAtPoint(hitSound, transform.position);
 		enemySmash2.transform.parent = null;
 		if (life <= 0){
-			GameObject star2 = (GameObject) Instantiate(star, transform.position, transform.rotation);
+			GameObject star2 = Instantiate(star, transform.position, transform.rotation);
 			star2.transform.parent = null;
 			int totalStars = PlayerPrefs.GetInt("stars");
 			totalStars++;
@@ -29,10 +29,10 @@ public class lep_Enemy : MonoBehaviour {
 
 	public void RocketAttack(){
 		life -= 4;
-		GameObject enemySmash2 = (GameObject) Instantiate(enemySmash, transform.position, transform.rotation);
+		GameObject enemySmash2 = Instantiate(enemySmash, transform.position, transform.rotation);
 		enemySmash2.transform.parent = null;
 		if (life <= 0){
-			GameObject star2 = (GameObject) Instantiate(star, transform.position, transform.rotation);
+			GameObject star2 = Instantiate(star, transform.position, transform.rotation);
 			AudioSource.PlayClipAtPoint(starSound, transform.position);
 			star2.transform.parent = null;
 			int totalStars = PlayerPrefs.GetInt("stars");

@@ -21,7 +21,7 @@ public class lep_Enemy2 : MonoBehaviour {
 
 	public void RocketAttack(){
 		lifes -= 4;
-		GameObject enemySmash2 = (GameObject) Instantiate(enemySmash, transform.position, transform.rotation);
+		GameObject enemySmash2 = Instantiate(enemySmash, transform.position, transform.rotation);
 		enemySmash2.transform.parent = null;
 		if (lifes <= 0){
 			gameObject.SetActive(false);

@@ -15,7 +15,7 @@ public class mGunScript : MonoBehaviour {
         bullets = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject go = (GameObject)Instantiate(bullet);
+            GameObject go = Instantiate(bullet);
             go.SetActive(false);
             bullets.Add(go);
         }

@@ -27,16 +27,16 @@ public class snail_Enemy : MonoBehaviour
 		life -= 1;
 
 		
-		GameObject smash = (GameObject)Instantiate(enemySmash, transform.position, transform.rotation);
+		GameObject smash = Instantiate(enemySmash, transform.position, transform.rotation);
 		AudioSource.PlayClipAtPoint(hitSound, transform.position);
 		smash.transform.parent = null;
 
 		
 		if (life <= 0) {
-			GameObject toObj = (GameObject)Instantiate(shell, transform.position, transform.rotation);
+			GameObject toObj = Instantiate(shell, transform.position, transform.rotation);
 			toObj.transform.parent = null;
 
-			GameObject c = (GameObject)Instantiate (coins, transform.position, transform.rotation);
+			GameObject c = Instantiate (coins, transform.position, transform.rotation);
 			c.transform.parent = null;
 
 			// A missing "stars" key reads as 0. Integer Random.Range excludes its upper bound, so
@@ -59,15 +59,15 @@ public class snail_Enemy : MonoBehaviour
 
 		life = 0;
 		
-		GameObject smash = (GameObject)Instantiate(enemySmash, transform.position, transform.rotation);
+		GameObject smash = Instantiate(enemySmash, transform.position, transform.rotation);
 		AudioSource.PlayClipAtPoint(hitSound, transform.position);
 		smash.transform.parent = null;
 		
 		if (life <= 0) {
-			GameObject toObj = (GameObject)Instantiate(shell, transform.position, transform.rotation);
+			GameObject toObj = Instantiate(shell, transform.position, transform.rotation);
 			toObj.transform.parent = null;
 
-			GameObject c = (GameObject)Instantiate (coins, transform.position, transform.rotation);
+			GameObject c = Instantiate (coins, transform.position, transform.rotation);
 			c.transform.parent = null;
 
 			int gameScore = PlayerPrefs.GetInt("stars");

@@ -30,14 +30,14 @@ namespace Examples
                 anim.SetTrigger("Shoot"); //обращение к анимации Shoot
                 if (playerCtrl.facingRight)
                 {
-                    Rigidbody2D rocketInstance = Instantiate(rocket, transform.position, Quaternion.Euler(Vector3.zero)) as Rigidbody2D;
+                    Rigidbody2D rocketInstance = Instantiate(rocket, transform.position, Quaternion.Euler(Vector3.zero));
                     rocketInstance.velocity = new Vector2(speed, 0);
                 }
                 else
                 {
                     // When facing left, the copy is turned 180 degrees and given the negated
                     // speed, so the sprite and the motion agree.
-                    Rigidbody2D rocketInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0, 0, 180f))) as Rigidbody2D;
+                    Rigidbody2D rocketInstance = Instantiate(rocket, transform.position, Quaternion.Euler(new Vector3(0, 0, 180f)));
                     rocketInstance.velocity = new Vector2(-speed, 0);
                 }
             }
