@@ -20,9 +20,9 @@ public class CJ_Star : MonoBehaviour {
 	{
 		if (col.GetComponent<Collider2D> ().tag == "Player") {
 
-			int x = PlayerPrefs.GetInt ("stars");
-			x++;
-			PlayerPrefs.SetInt ("stars", x);
+			int stars = PlayerPrefs.GetInt ("stars");
+			stars++;
+			PlayerPrefs.SetInt ("stars", stars);
 
 			AudioSource.PlayClipAtPoint (starSound [Random.Range (0, starSound.Length)], transform.position); 
 			gameObject.GetComponent<Collider2D>().enabled = false;

@@ -67,8 +67,8 @@ public class Fly_Enemy : MonoBehaviour {
 	void Attack ()
 	{
 		Instantiate(deadFly, transform.position, transform.rotation);
-	GameObject temp = Instantiate(coins,transform.position,transform.rotation);
-		temp.transform.parent = null;
+	GameObject newCoins = Instantiate(coins,transform.position,transform.rotation);
+		newCoins.transform.parent = null;
 		int totalCoins = PlayerPrefs.GetInt ("stars");
 		// Integer Random.Range excludes its upper bound, so this adds 1 to 4 stars.
 		totalCoins += Random.Range (1, 5);

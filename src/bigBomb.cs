@@ -81,9 +81,9 @@ public class bigBomb : MonoBehaviour {
 		 explosion.SetActive(true);
 		 
 		
-		 GameObject originalCStarted = Instantiate(explosion, transform.position, transform.rotation);
+		 GameObject newExplosion = Instantiate(explosion, transform.position, transform.rotation);
 		 // The unparented copy stays where it spawned as the bomb moves.
-		 originalCStarted.transform.parent = null;	
+		 newExplosion.transform.parent = null;	
 		
 		 Invoke("cleanup",1);
 		}

@@ -33,8 +33,8 @@ public class snail_Enemy : MonoBehaviour
 
 		
 		if (life <= 0) {
-			GameObject toObj = Instantiate(shell, transform.position, transform.rotation);
-			toObj.transform.parent = null;
+			GameObject newShell = Instantiate(shell, transform.position, transform.rotation);
+			newShell.transform.parent = null;
 
 			GameObject c = Instantiate (coins, transform.position, transform.rotation);
 			c.transform.parent = null;
@@ -64,8 +64,8 @@ public class snail_Enemy : MonoBehaviour
 		smash.transform.parent = null;
 		
 		if (life <= 0) {
-			GameObject toObj = Instantiate(shell, transform.position, transform.rotation);
-			toObj.transform.parent = null;
+			GameObject newShell = Instantiate(shell, transform.position, transform.rotation);
+			newShell.transform.parent = null;
 
 			GameObject c = Instantiate (coins, transform.position, transform.rotation);
 			c.transform.parent = null;
